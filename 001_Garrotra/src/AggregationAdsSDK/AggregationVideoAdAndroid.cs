@@ -1,0 +1,10 @@
+using UnityEngine;
+namespace AggregationAdsSDK
+{
+    /// <summary>
+    /// Holds no members; the callback methods live in AggregationVideoAd.
+    /// </summary>
+    public class AggregationVideoAdAndroid : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Garrotra.Logics;
+using Garrotra.Logics.Sounds;
+using Garrotra.Architecture.Command;
+using Garrotra.Architecture.State.Default;
+
+
+public class Initialize : MonoBehaviour {
+    public static string LanchSceneName;
+
+    /// <summary>
+    /// An empty LanchSceneName means play began in System itself, so it goes on to Sprash.
+    /// Otherwise it returns to the scene that redirected here once SystemManager is ready.
+    /// </summary>
+    IEnumerator Start() {
+
+        bool launchBySystemScene = false;
+        if(string.IsNullOrEmpty(LanchSceneName))
+        {
+            LanchSceneName = SceneManager.GetActiveScene().name;
+            launchBySystemScene = true;
+        }
+        yield return SingletonMonoBehaviour<SystemManager>.I.Initialize();
+
+        var launchScene = launchBySystemScene ? "Sprash" : LanchSceneName;
+        yield return SceneManager.LoadSceneAsync(launchScene, LoadSceneMode.Single);
+    }
+}

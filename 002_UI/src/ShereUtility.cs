@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public static class ShereUtility {
+
+    /// <summary>
+    /// Shares the localised text with the Play Store listing link on every platform.
+    /// </summary>
+    public static void ShereTwitter() {
+        string url = "";
+        string text = TextStringHelper.Get("text_twitter");
+        url = "https://play.google.com/store/apps/details?id=com.zaldara.rime";
+        Share.ShareManager.Share(text, url);
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+namespace UI
+{
+    /// <summary>
+    /// Direction of a page change.
+    /// </summary>
+    public enum PageMoveType
+    {
+        Left,
+        Right,
+    }
+
+}

@@ -1,0 +1,12 @@
+using Garrotra.Logics;
+using UI.Common;
+
+namespace UI.Title
+{
+	/// <summary>
+	/// Shared base tying title states to their manager and container.
+	/// </summary>
+	public class BaseState : State<UITitleStateMangger, UITitleContainer>
+	{
+	}
+}

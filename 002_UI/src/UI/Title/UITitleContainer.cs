@@ -1,0 +1,16 @@
+using Garrotra.Logics;
+using Title;
+using UI.Common;
+using UnityEngine;
+
+namespace UI.Title
+{
+	public class UITitleContainer : UIStateContainer<UITitleStateMangger, UITitleContainer>
+	{
+		/// <summary>
+		/// Read by the title flow after the container closes to decide between a new game and
+		/// continuing.
+		/// </summary>
+		public StartMode StartMode;
+	}
+}

@@ -1,0 +1,12 @@
+namespace com.norriria.gameworks
+{
+    /// <summary>
+    /// Ad kind reported to analytics: banner, interstitial or rewarded video.
+    /// </summary>
+    public enum ADAnalyticsType
+    {
+        BANNER,
+        INST,
+        VIDEO
+    }
+}
