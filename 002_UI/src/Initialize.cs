@@ -5,8 +5,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Garrotra.Logics;
 using Garrotra.Logics.Sounds;
-using Garrotra.Architecture.Command;
-using Garrotra.Architecture.State.Default;
 
 
 public class Initialize : MonoBehaviour {

@@ -7,8 +7,6 @@ using UI.Title;
 using Garrotra.Logics;
 using Garrotra.Logics.Sounds;
 using Main;
-using User;
-using Base;
 using System.Linq;
 
 public class SprashController : SceneController {

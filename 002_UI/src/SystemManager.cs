@@ -3,7 +3,6 @@ using Garrotra.Logics;
 using UnityEngine;
 using GameDataEditor;
 using Garrotra.Logics.Sounds;
-using Garrotra.Architecture.Command;
 using UI;
 using App;
 

@@ -1,5 +1,4 @@
 using GameDataEditor;
-using User;
 using UnityEngine;
 
 using App.Language;

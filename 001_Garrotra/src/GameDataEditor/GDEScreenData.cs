@@ -180,7 +180,7 @@ namespace GameDataEditor
 		public GDEScreenData(string key)
 			: base(key)
 		{
-			GDEDataManager.RegisterItem(this.SchemaName<GDEScreenData>(), key);
+			GDEDataManager.RegisterItem(this.SchemaName(), key);
 		}
 
 		public override System.Collections.Generic.Dictionary<string, object> SaveToDict()
@@ -396,7 +396,7 @@ namespace GameDataEditor
 		/// </summary>
 		public void ResetAll()
 		{
-			GDEDataManager.DeregisterItem(this.SchemaName<GDEScreenData>(), _key);
+			GDEDataManager.DeregisterItem(this.SchemaName(), _key);
 			Dictionary<string, object> dict;
 			GDEDataManager.Get(_key, out dict);
 			LoadFromDict(_key, dict);

@@ -1,5 +1,4 @@
 using System.Collections;
-using User;
 using DG.Tweening;
 using GameDataEditor;
 using Logics;

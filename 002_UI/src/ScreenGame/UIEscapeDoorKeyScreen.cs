@@ -5,9 +5,6 @@ using Main;
 using Garrotra.EasyEvent;
 using Garrotra.Logics;
 using Garrotra.Logics.Sounds;
-using Garrotra.UI;
-using UI.Msg;
-using UI.Select;
 using UnityEngine;
 using UnityEngine.UI;
 

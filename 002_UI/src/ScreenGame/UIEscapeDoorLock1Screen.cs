@@ -6,8 +6,6 @@ using Main;
 using Garrotra.EasyEvent;
 using Garrotra.Logics;
 using Garrotra.Logics.Sounds;
-using Garrotra.UI;
-using UI.Msg;
 using UnityEngine;
 using UnityEngine.UI;
 

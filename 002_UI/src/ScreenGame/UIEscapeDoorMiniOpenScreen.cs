@@ -3,7 +3,6 @@ using Main;
 using Garrotra.EasyEvent;
 using Garrotra.Logics;
 using Garrotra.Logics.Sounds;
-using Garrotra.UI;
 using UI;
 using UI.ItemPickup;
 using UnityEngine;

@@ -5,7 +5,6 @@ using Main;
 using Garrotra.EasyEvent;
 using Garrotra.Logics;
 using Garrotra.Logics.Sounds;
-using Garrotra.UI;
 using UI;
 using UI.GameOver;
 using UI.ItemPickup;

@@ -5,7 +5,6 @@ using Garrotra.Logics;
 using Garrotra.Logics.Sounds;
 using UI;
 using UI.GameOver;
-using UI.Msg;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,3 +1,4 @@
+using GameDataEditor;
 using Main;
 using Garrotra.Logics;
 using Garrotra.Logics.Sounds;

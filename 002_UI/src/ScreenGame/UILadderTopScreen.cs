@@ -1,3 +1,4 @@
+using GameDataEditor;
 using Garrotra.Logics;
 using Garrotra.Logics.Sounds;
 using System.Collections;

@@ -1,3 +1,4 @@
+using GameDataEditor;
 using Main;
 using Garrotra.EasyEvent;
 using Garrotra.Logics;

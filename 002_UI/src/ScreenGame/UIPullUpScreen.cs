@@ -1,3 +1,4 @@
+using GameDataEditor;
 using DG.Tweening;
 using Main;
 using System.Collections;

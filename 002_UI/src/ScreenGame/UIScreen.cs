@@ -2,7 +2,6 @@ using System;
 using GameDataEditor;
 using UI;
 using Operation;
-using Garrotra.CommandObject;
 using Garrotra.Logics;
 using Garrotra.Logics.Sounds;
 using Trigger;

@@ -2,7 +2,6 @@ using System.Collections;
 using DG.Tweening;
 using GameDataEditor;
 using Main;
-using Garrotra.CommandObject;
 using Garrotra.EasyEvent;
 using Garrotra.Logics;
 using Garrotra.Logics.Sounds;

@@ -2,7 +2,6 @@ using GameDataEditor;
 using ScreenGame;
 using Garrotra.Logics;
 using UI;
-using UI.Map;
 using UnityEngine;
 
 namespace Trigger

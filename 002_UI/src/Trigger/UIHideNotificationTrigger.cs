@@ -1,6 +1,5 @@
 using ScreenGame;
 using Trigger;
-using UI.Common;
 using UnityEngine;
 using UnityEngine.UI;
 

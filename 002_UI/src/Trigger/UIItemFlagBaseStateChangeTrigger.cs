@@ -6,7 +6,6 @@ using ScreenGame;
 using Garrotra.EasyEvent;
 using Garrotra.Logics;
 using Garrotra.Logics.Sounds;
-using UI.Item;
 using UnityEngine;
 using UnityEngine.UI;
 

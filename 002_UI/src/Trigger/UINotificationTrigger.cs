@@ -1,5 +1,4 @@
 using ScreenGame;
-using UI.Common;
 using UnityEngine;
 using UnityEngine.UI;
 

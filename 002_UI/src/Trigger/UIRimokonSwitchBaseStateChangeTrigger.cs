@@ -4,7 +4,6 @@ using ScreenGame;
 using Garrotra.EasyEvent;
 using Garrotra.Logics;
 using Garrotra.Logics.Sounds;
-using Garrotra.Logics.Timers;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Windows;

@@ -8,6 +8,7 @@ namespace UI
     {
         Left,
         Right,
+        Back = Left,
     }
 
 }

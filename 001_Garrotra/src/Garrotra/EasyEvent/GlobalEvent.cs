@@ -51,6 +51,8 @@ namespace Garrotra.EasyEvent
             }
         }
 
+        public static void Register<T>(string key, Action<T> action, GameObject observer = null) => Register(key, action as Action<object> ?? (value => action((T)value)), observer);
+
         /// <summary>
         /// Unknown keys are ignored. -= removes only the last matching copy, so a duplicated
         /// registration needs one call per copy.

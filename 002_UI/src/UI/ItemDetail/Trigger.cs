@@ -1,6 +1,4 @@
 using UnityEngine;
-using RecordData;
-using UI.Util;
 using UI.Transition;
 
 namespace UI.ItemDetail

@@ -1,5 +1,4 @@
 using UnityEngine;
-using RecordData;
 using UI.Transition;
 
 namespace UI.ItemList

@@ -1,7 +1,6 @@
 using System.Collections;
 using Garrotra.Logics;
 using Garrotra.Logics.Sounds;
-using UI.Common;
 using UI.SystemMessage;
 using UnityEngine;
 using UnityEngine.SceneManagement;

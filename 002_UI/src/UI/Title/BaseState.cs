@@ -1,5 +1,4 @@
 using Garrotra.Logics;
-using UI.Common;
 
 namespace UI.Title
 {

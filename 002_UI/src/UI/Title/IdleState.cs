@@ -2,7 +2,6 @@ using Garrotra.EasyEvent;
 using Garrotra.Logics;
 using Garrotra.Logics.Sounds;
 using Title;
-using UI.Common;
 using UI.Option;
 using UI.PrivacyPolicy;
 using UnityEngine;

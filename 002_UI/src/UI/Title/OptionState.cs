@@ -1,6 +1,5 @@
 using System.Collections;
 using Garrotra.Logics;
-using UI.Common;
 using UI.Option;
 using UnityEngine;
 

@@ -1,5 +1,5 @@
 using System.Collections;
-using UI.Scenario;
+using Scenario;
 using UnityEngine;
 
 namespace UI.Title

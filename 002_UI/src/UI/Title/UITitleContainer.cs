@@ -1,6 +1,5 @@
 using Garrotra.Logics;
 using Title;
-using UI.Common;
 using UnityEngine;
 
 namespace UI.Title

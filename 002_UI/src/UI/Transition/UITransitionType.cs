@@ -9,5 +9,6 @@ namespace UI.Transition
     {
         Open,
         Close,
+        Appear = Open,
     }
 }
