@@ -12,6 +12,7 @@ namespace Share
 		/// </summary>
 		public static void Share(string msg, string url)
 		{
+			Application.OpenURL("https://twitter.com/intent/tweet?text=" + System.Uri.EscapeDataString(msg) + "&url=" + System.Uri.EscapeDataString(url));
 		}
 	}
 }
