@@ -30,8 +30,8 @@ def write(path, make):
         make(f)
 
 code = "".join(open(p, encoding="utf-8-sig").read() for p in glob.glob(os.path.join(ROOT, "00*/src/**/*.cs"), recursive=True))
-bgm = set(re.findall(r'Bgm\.(?:Play|Cache)\("([^"]+)"', code))
-se = set(re.findall(r'Se\.Play\("([^"]+)"', code)) | set(re.findall(r'string \w*Se = "([^"]+)"', code)) \
+bgm = set(re.findall(r'Bgm\.(?:Play|Cache)\(\s*"([^"]+)"', code))
+se = set(re.findall(r'Se\.Play\(\s*"([^"]+)"', code)) | set(re.findall(r'string \w*Se = "([^"]+)"', code)) \
     | set(re.findall(r'(?:_seAssetName|_seName) = "([^"]+)"', code))
 data = json.load(open(os.path.join(RES, "gde_data.json")))
 for record in data.values():

@@ -247,11 +247,10 @@ namespace UI.ItemList
 			var removeItem = _uiItems.FirstOrDefault( value => value.Data.Id == item.Id );
 			if ( removeItem != null )
 			{
-				_uiItems.Remove( removeItem );
-				// The thumbnail leaves the list either way, but its object is destroyed only when
-				// the count reaches zero.
+				// The thumbnail leaves the list and is destroyed only when the count reaches zero.
 				if ( item.Count <= 0 )
 				{
+					_uiItems.Remove( removeItem );
 					Object.Destroy( removeItem.gameObject );
 					// Unequips only if the used-up item was the equipped one.
 					if ( MainController.EquipItemId == item.Id )
