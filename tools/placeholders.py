@@ -48,7 +48,7 @@ for record in data.values():
 def sounds(node):
     if isinstance(node, dict):
         for k, v in node.items():
-            if re.search(r"se(asse?tnames?|name|infos)?$|(on|off|change)se$", k, re.I) and k != "_type":
+            if re.fullmatch(r"_seAssetNames?|_seName|_flag(On|Off|Change)Se|SeAsseName", k):
                 for n in v if isinstance(v, list) else [v]:
                     if isinstance(n, str) and n:
                         se.add(n)

@@ -29,7 +29,14 @@ namespace UnityEngine
                     case "quit":
                         return;
                     case "click":
-                        Click(argument);
+                        try
+                        {
+                            Click(argument);
+                        }
+                        catch (Exception e)
+                        {
+                            Debug.LogError(e);
+                        }
                         break;
                     case "wait":
                         if (float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds)) Engine.Run(seconds);

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Garrotra.Logics;
 using Garrotra.Logics.Sounds;
 using GameDataEditor;
@@ -45,6 +46,13 @@ namespace Game.Tests
             return output.Result;
         }
 
+        /// <summary>Continues a saved game (the data runtime's saved values) and runs the commands; returns the output.</summary>
+        public static string Continue(string dir, string saved, params string[] commands)
+        {
+            File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), new Newtonsoft.Json.Linq.JObject { ["GDE_SavedData"] = saved }.ToString());
+            return Play(dir, new[] { "wait 4", "click ContinueButton", "wait 3" }.Concat(commands).ToArray());
+        }
+
         /// <summary>In-process: the data runtime, the container manager prefab and the sound manager.</summary>
         public static void Init()
         {
@@ -55,5 +63,31 @@ namespace Game.Tests
             UnityEngine.Object.Instantiate(Resources.Load<UIContainerManager>(PathMap.Resource_UIContainerManager), null);
             SingletonMonoBehaviour<SoundManager>.I.Initialize();
         }
+    }
+
+    /// <summary>Saved values of a game in progress: the screen it resumes on, the items held, the flags set.</summary>
+    public sealed class Save
+    {
+        private readonly Newtonsoft.Json.Linq.JObject data = new Newtonsoft.Json.Linq.JObject();
+        private int items;
+
+        public static Save At(int screen) => new Save().Set(1, "HasSaveData", true).Set(1, "LastScreenId", screen);
+
+        /// <summary>Items are listed in the order given: the last one is the thumbnail a click reaches.</summary>
+        public Save Item(int id, int count = 1) => Set(id, "IsPicked", true).Set(id, "Count", count).Set(id, "GetAt", (items++).ToString("D3"));
+
+        public Save Flags(int id, params string[] flags) => Set(id, "Attribute", string.Concat(flags.Select(f => f.Contains(':') ? f + "," : f + ":,")));
+
+        public Save Set(int id, string field, object value)
+        {
+            var record = (Newtonsoft.Json.Linq.JObject)data[id.ToString()] ?? (Newtonsoft.Json.Linq.JObject)(data[id.ToString()] = new Newtonsoft.Json.Linq.JObject());
+            record[field] = Newtonsoft.Json.Linq.JToken.FromObject(value);
+            return this;
+        }
+
+        public string Play(params string[] commands) => GameHost.Continue(GameHost.NewDataDir(), data.ToString(), commands);
+
+        /// <summary>The last "show" of the output.</summary>
+        public static string LastShow(string output) => output.Substring(output.LastIndexOf("> show"));
     }
 }

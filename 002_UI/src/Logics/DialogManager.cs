@@ -12,6 +12,10 @@ namespace Logics
 	{
 		public static void ShowYesNoDialog(string title, string msg, string yes, string no, System.Action<bool> result)
 		{
+			var container = SingletonMonoBehaviour<UIContainerManager>.I.Create<UISystemMessageContainer>(PathMap.Resource_UISystemMessageContainer, UIDepth.Popup5, InsertType.Default);
+			container.Setup(title, msg, yes, no);
+			// 閉じたときに押されたボタンを返す
+			container.OnFinalizeEvent += () => result?.Invoke(container.Result == UI.SystemMessage.Result.Yes);
 		}
 		
 		/// <summary>

@@ -217,10 +217,8 @@ namespace ScreenGame
 
         IEnumerator HotProcess(bool needCinemaModeOn)
         {
+            // The snow cup was consumed when it was placed.
             Data.SetFlag(Key_Boiled);
-            var item = new GDEItemData(SnowCupItemId.ToString());
-            // Consumes the snow cup again; the first consume happened when it was placed.
-            GlobalEvent.Invoke(MainEvent.GlobalConsumeItem, item);
             if (needCinemaModeOn)
             {
                 ResetCallback();

@@ -22,8 +22,8 @@ namespace Trigger
         {
             if (_equipItemIds.Contains(Main.MainController.EquipItemId))
             {
-                var param = new ParamScreenId();
-                param.ScreenId = _equipOnState;
+                var param = new ParamScreenStateId();
+                param.ScreenStateId = _equipOnState;
                 Receiver.Trigger(param);
             }
             else
