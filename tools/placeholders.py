@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
 """Writes the blank placeholder art and silent sounds at every path the code and data load by name:
-Resources/Sprites/Item|Thumbnails/<asset>.png, Sprites/Hints/<Key>_thumbnail|_content.png,
+Resources/Sprites/Item|Thumbnails/<asset>.png, Sprites/Hints/<Key>_thumbnail|_content.png, the res:Sprites/ of the prefabs,
 Sounds/Bgm|Se/<name>.wav (names from Se/Bgm calls in the code, Move*Se in gde_data.json and the
 sound fields of the prefabs). Existing files are kept."""
 import glob, json, os, re, struct, wave, zlib
@@ -46,6 +46,8 @@ for record in data.values():
         se |= {n for k, v in record.items() if k.endswith("Se") for n in v.split(",") if n}
 
 def sounds(node):
+    if isinstance(node, str) and node.startswith("res:Sprites/"):
+        png(os.path.join(RES, node[4:] + ".png"))
     if isinstance(node, dict):
         for k, v in node.items():
             if re.fullmatch(r"_seAssetNames?|_seName|_flag(On|Off|Change)Se|SeAsseName", k):

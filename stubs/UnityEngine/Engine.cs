@@ -239,6 +239,8 @@ namespace UnityEngine
                     co.finished = true;
                     return;
                 }
+                bool fresh = co.fresh;
+                co.fresh = false;
                 if (!moved)
                 {
                     co.stack.Pop();
@@ -247,12 +249,15 @@ namespace UnityEngine
                         co.finished = true;
                         return;
                     }
+                    // A nested routine that ends on its first step still costs its caller a frame, as in Unity.
+                    if (fresh) co.waitFrame = frame;
                     continue;
                 }
                 switch (top.Current)
                 {
                     case IEnumerator nested:
                         co.stack.Push(nested);
+                        co.fresh = true;
                         continue;
                     case WaitForSeconds seconds:
                         co.resumeAt = time + seconds.seconds;
@@ -314,6 +319,7 @@ namespace UnityEngine
         internal int waitFrame = -1;
         internal float resumeAt;
         internal bool finished;
+        internal bool fresh;
 
         internal override bool KeepWaiting => !finished;
     }

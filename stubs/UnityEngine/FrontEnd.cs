@@ -1,6 +1,7 @@
 // Stand-in for the screen and touch (not Unity API): the console front end. It reads commands from a
 // text input: click <path>, wait <seconds>, show, quit. After each command it runs one second of game
-// time. A click reaches the pointer handlers and the Button as Unity's event system would call them.
+// time. A click reaches the pointer handlers and the Button as Unity's event system would call them;
+// show prints the active objects, their texts and sprites, what is clickable and the sounds playing.
 using System;
 using System.Globalization;
 using System.IO;
@@ -83,11 +84,15 @@ namespace UnityEngine
             return null;
         }
 
+        /// <summary>"path#n" picks the n-th match in drawing order (0 the first) where several objects have that path.</summary>
         private static void Click(string path)
         {
-            var target = Engine.AllSceneObjects()
-                .Where(go => go.activeInHierarchy && Clickable(go) && ("/" + PathOf(go)).EndsWith("/" + path))
-                .LastOrDefault();
+            var index = -1;
+            if (path.Contains('#')) int.TryParse(path.Substring(path.LastIndexOf('#') + 1), out index);
+            if (path.Contains('#')) path = path.Substring(0, path.LastIndexOf('#'));
+            var matches = Engine.AllSceneObjects()
+                .Where(go => go.activeInHierarchy && Clickable(go) && ("/" + PathOf(go)).EndsWith("/" + path)).ToList();
+            var target = index < 0 ? matches.LastOrDefault() : matches.ElementAtOrDefault(index);
             if (target == null)
             {
                 Console.WriteLine("click: nothing clickable at " + path);
@@ -123,6 +128,7 @@ namespace UnityEngine
                 {
                     var text = c is Text t ? t.text : c is TMPro.TMP_Text tmp ? tmp.text : null;
                     if (!string.IsNullOrWhiteSpace(text)) line += " \"" + text.Replace("\n", "\\n") + "\"";
+                    if (c is Image image && image.sprite != null) line += " <" + image.sprite.name + ">";
                 }
                 Console.WriteLine(line);
             }

@@ -26,7 +26,7 @@ namespace Game.Tests
             Assert.DoesNotContain("Padlock", LastShow(At(10211).Play("click UnlockButton", "wait 3", "show")));
             var output = At(10211).Flags(10212, "Key_Unlock").Play("click UnlockButton", "wait 3", "click Padlock", "click BackButton", "wait 2", "show");
             Assert.Contains("UIItemPickupContainer(Clone)/Text \"Padlock\"", output);
-            Assert.Contains("Screen10210(Clone)/State1/Outside [clickable]", LastShow(output));
+            Assert.Contains("Screen10210(Clone)/Opened/Outside [clickable]", LastShow(output));
         }
 
         [Fact]
@@ -236,7 +236,7 @@ namespace Game.Tests
         public void PictureComesOffWithTwoBoltsAndItsPanelIsCleaned()
         {
             var opened = LastShow(At(10431).Item(12201, 3).Play(With(Equip, "click Bolt1", "click Bolt2", "click BackButton", "wait 2", "show")));
-            Assert.Contains("Screen10430(Clone)/State1/ToPanel [clickable]", opened);
+            Assert.Contains("Screen10430(Clone)/Bolt1Out/Bolt2Out/ToPanel [clickable]", opened);
             Assert.Contains("\"Too dusty to see.\"", LastShow(At(10432).Play("click BrushButton", "show")));
             var clean = LastShow(At(10432).Item(13001, 2).Play(With(Equip, "click BrushButton", "wait 7", "show")));
             Assert.Contains("Screen10432(Clone)/State2/PicturePage [clickable]", clean);

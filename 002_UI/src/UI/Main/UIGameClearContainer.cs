@@ -123,9 +123,10 @@ namespace UI.Main
 
         private void OnTitleButton()
         {
-            // All user data is wiped before reloading the System scene.
+            // All user data is wiped before going back to the title through the splash.
             App.DataHelper.ResetAllUserData();
-            SceneManager.LoadScene("System");
+            SceneManager.LoadScene("Sprash");
+            Close();
         }
 
         private IEnumerator TitleProcess()
