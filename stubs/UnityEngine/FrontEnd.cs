@@ -117,6 +117,18 @@ namespace UnityEngine
             button.onClick.Invoke();
         }
 
+        /// <summary>A graphic shows when it and every canvas group above it have some alpha.</summary>
+        private static bool Visible(Graphic graphic)
+        {
+            if (graphic.color.a <= 0) return false;
+            for (var t = graphic.transform; t != null; t = t.parent)
+            {
+                var group = t.GetComponent<CanvasGroup>();
+                if (group != null && group.alpha <= 0) return false;
+            }
+            return true;
+        }
+
         private static void Show()
         {
             foreach (var go in Engine.AllSceneObjects())
@@ -126,6 +138,7 @@ namespace UnityEngine
                 if (Clickable(go)) line += Blocker(go) != null || go.GetComponent<Button>() is Button b && !b.interactable ? " [not clickable]" : " [clickable]";
                 foreach (var c in go.components)
                 {
+                    if (c is Graphic graphic && !Visible(graphic)) continue;
                     var text = c is Text t ? t.text : c is TMPro.TMP_Text tmp ? tmp.text : null;
                     if (!string.IsNullOrWhiteSpace(text)) line += " \"" + text.Replace("\n", "\\n") + "\"";
                     if (c is Image image && image.sprite != null) line += " <" + image.sprite.name + ">";
