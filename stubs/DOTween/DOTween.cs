@@ -78,7 +78,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Unset, Linear, OutQuad, InOutCubic, OutQuart, InBounce, InOutBounce }
+    public enum Ease { Linear = 1, OutQuad = 6, InOutCubic = 12, OutQuart = 17, InBounce = 28, InOutBounce = 30 }
 
     public enum RotateMode { Fast, FastBeyond360 }
 

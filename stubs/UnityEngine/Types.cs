@@ -133,7 +133,7 @@ namespace UnityEngine
 
     public enum SystemLanguage { ChineseSimplified = 40, ChineseTraditional = 41, English = 10, Japanese = 22 }
 
-    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
+    public enum ThreadPriority { Normal = 2, High = 4 }
 
     public enum ScreenOrientation { Portrait = 1, AutoRotation = 5 }
 
@@ -141,9 +141,9 @@ namespace UnityEngine
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+    public enum PlayMode { StopAll = 4 }
 
-    public enum AudioDataLoadState { Unloaded, Loading, Loaded, Failed }
+    public enum AudioDataLoadState { Loading = 1, Loaded = 2 }
 
     public class Debug
     {
@@ -164,7 +164,7 @@ namespace UnityEngine
 
         public static bool isEditor => false;
 
-        public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.BelowNormal;
+        public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
 
         public static int targetFrameRate { get; set; } = -1;
 
