@@ -74,22 +74,27 @@ namespace UnityEngine
             return null;
         }
 
-        private static T Handler<T>(GameObject go) where T : class
+        /// <summary>As Unity's event system: the enabled handlers of the first object, from the target up, that has any.</summary>
+        private static T[] Handlers<T>(GameObject go) where T : class
         {
             for (var t = go.transform; t != null; t = t.parent)
             {
                 var handlers = t.gameObject.components.OfType<T>().Where(c => c is Behaviour b && b.enabled).ToArray();
-                if (handlers.Length > 0) return handlers[0];
+                if (handlers.Length > 0) return handlers;
             }
-            return null;
+            return new T[0];
         }
 
         /// <summary>"path#n" picks the n-th match in drawing order (0 the first) where several objects have that path.</summary>
         private static void Click(string path)
         {
             var index = -1;
-            if (path.Contains('#')) int.TryParse(path.Substring(path.LastIndexOf('#') + 1), out index);
-            if (path.Contains('#')) path = path.Substring(0, path.LastIndexOf('#'));
+            var hash = path.LastIndexOf('#');
+            if (hash >= 0)
+            {
+                int.TryParse(path.Substring(hash + 1), out index);
+                path = path.Substring(0, hash);
+            }
             var matches = Engine.AllSceneObjects()
                 .Where(go => go.activeInHierarchy && Clickable(go) && ("/" + PathOf(go)).EndsWith("/" + path)).ToList();
             var target = index < 0 ? matches.LastOrDefault() : matches.ElementAtOrDefault(index);
@@ -105,9 +110,9 @@ namespace UnityEngine
                 return;
             }
             var data = new PointerEventData();
-            foreach (var down in target.components.OfType<IPointerDownHandler>().DefaultIfEmpty(Handler<IPointerDownHandler>(target)).Where(h => h != null).ToArray()) down.OnPointerDown(data);
-            foreach (var up in target.components.OfType<IPointerUpHandler>().DefaultIfEmpty(Handler<IPointerUpHandler>(target)).Where(h => h != null).ToArray()) up.OnPointerUp(data);
-            var button = Handler<Button>(target);
+            foreach (var down in Handlers<IPointerDownHandler>(target)) down.OnPointerDown(data);
+            foreach (var up in Handlers<IPointerUpHandler>(target)) up.OnPointerUp(data);
+            var button = Handlers<Button>(target).FirstOrDefault();
             if (button == null) return;
             if (!button.interactable)
             {
