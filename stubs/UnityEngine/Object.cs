@@ -262,14 +262,21 @@ namespace UnityEngine
             list.Insert(Math.Min(index, list.Count), this);
         }
 
+        /// <summary>Makes this the last child of parent, with no lifecycle: for hierarchies being built.</summary>
+        internal void Attach(Transform parent)
+        {
+            parentRef = parent;
+            parent.children.Add(this);
+        }
+
         public void SetParent(Transform parent, bool worldPositionStays)
         {
             if (parent == parentRef) return;
             var scene = root.gameObject.sceneRef;
             if (parentRef != null) parentRef.children.Remove(this);
             else Engine.RemoveRoot(gameObject);
-            parentRef = parent;
-            if (parent != null) parent.children.Add(this);
+            parentRef = null;
+            if (parent != null) Attach(parent);
             else
             {
                 gameObject.sceneRef = scene;
