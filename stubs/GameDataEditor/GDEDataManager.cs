@@ -111,7 +111,11 @@ namespace GameDataEditor
             Save();
         }
 
-        public static void Save() => PlayerPrefs.SetString(SavedKey, JsonConvert.SerializeObject(saved));
+        public static void Save()
+        {
+            PlayerPrefs.SetString(SavedKey, JsonConvert.SerializeObject(saved));
+            PlayerPrefs.Save();
+        }
     }
 
     public static class GDEExtensionMethods

@@ -15,6 +15,19 @@ namespace UnityEngine
     {
         public static void Run(TextReader input)
         {
+            try
+            {
+                Play(input);
+            }
+            finally
+            {
+                // As at an application's quit.
+                PlayerPrefs.Save();
+            }
+        }
+
+        private static void Play(TextReader input)
+        {
             Engine.Run(1);
             string line;
             while ((line = input.ReadLine()) != null)

@@ -211,7 +211,7 @@ namespace UnityEngine
         public static int vSyncCount { get; set; } = 1;
     }
 
-    /// <summary>Kept in a JSON file in the data folder (GAME_DATA_DIR); every change is written at once.</summary>
+    /// <summary>Kept in a JSON file in the data folder (GAME_DATA_DIR); Save writes it, and so does quitting.</summary>
     public class PlayerPrefs
     {
         private static Dictionary<string, object> values;
@@ -242,11 +242,7 @@ namespace UnityEngine
 
         internal static void SetString(string key, string value) => Set(key, value);
 
-        private static void Set(string key, object value)
-        {
-            Values[key] = value;
-            Save();
-        }
+        private static void Set(string key, object value) => Values[key] = value;
 
         internal static void Save() => File.WriteAllText(FilePath, JsonConvert.SerializeObject(Values, Formatting.Indented));
     }
