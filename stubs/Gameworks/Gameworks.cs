@@ -47,11 +47,10 @@ namespace com.norriria.gameworks
 
     public class GWAppState : SingletonMono<GWAppState>
     {
-        private Action onFocused;
-
         public void Initialize() { }
 
-        public void BindEvent_OnGameIsFocused(Action action, string name) => onFocused += action;
+        /// <summary>The console never loses or regains focus, so there is nothing to report.</summary>
+        public void BindEvent_OnGameIsFocused(Action action, string name) { }
     }
 
     public class GameworksTrackerMgr : SingletonMono<GameworksTrackerMgr>

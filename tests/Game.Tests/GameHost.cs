@@ -87,6 +87,9 @@ namespace Game.Tests
 
         public string Play(params string[] commands) => GameHost.Continue(GameHost.NewDataDir(), data.ToString(), commands);
 
+        /// <summary>What each "show" of the output printed, in order.</summary>
+        public static string[] Shows(string output) => output.Split("> show").Skip(1).ToArray();
+
         /// <summary>The last "show" of the output.</summary>
         public static string LastShow(string output) => output.Substring(output.LastIndexOf("> show"));
     }

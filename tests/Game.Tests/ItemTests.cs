@@ -17,17 +17,17 @@ namespace Game.Tests
         public void ViewsShowTheirItemAndTheirMessages()
         {
             Assert.Contains(Items + "UIItemDetailSimple(Clone)/Name \"Small key\"", LastShow(At(10100).Item(10101).Play(Open("show"))));
-            var memo = At(10100).Item(10401).Play(Open("show", "click MessageButton", "show", "wait 3", "show")).Split("> show");
-            Assert.Contains("UIItemDetailMemo(Clone)/Name \"Memo\"", memo[1]);
-            Assert.DoesNotContain("/Message \"", memo[1].Replace("Name \"Memo\"", ""));
-            Assert.Contains("UIItemDetailMemo(Clone)/Message \"Press switches 1, 4, 5, 6 and 8.\"", memo[2]);
-            var can = At(10100).Item(10801).Play(Open("click MessageButton", "show", "wait 3", "click MessageButton", "show")).Split("> show");
-            Assert.Contains("UIItemDetailCan(Clone)/Message \"An empty can.\"", can[1]);
-            Assert.Contains("UIItemDetailCan(Clone)/On", can[1]);
-            Assert.Contains("UIItemDetailCan(Clone)/Off", can[2]);
-            var match = At(10100).Item(11601, 2).Play(Open("show", "click Box", "show")).Split("> show");
-            Assert.Contains("UIItemDetailMatch(Clone)/Box/Off", match[1]);
-            Assert.Contains("UIItemDetailMatch(Clone)/Box/On", match[2]);
+            var memo = Shows(At(10100).Item(10401).Play(Open("show", "click MessageButton", "show", "wait 3", "show")));
+            Assert.Contains("UIItemDetailMemo(Clone)/Name \"Memo\"", memo[0]);
+            Assert.DoesNotContain("/Message \"", memo[0].Replace("Name \"Memo\"", ""));
+            Assert.Contains("UIItemDetailMemo(Clone)/Message \"Press switches 1, 4, 5, 6 and 8.\"", memo[1]);
+            var can = Shows(At(10100).Item(10801).Play(Open("click MessageButton", "show", "wait 3", "click MessageButton", "show")));
+            Assert.Contains("UIItemDetailCan(Clone)/Message \"An empty can.\"", can[0]);
+            Assert.Contains("UIItemDetailCan(Clone)/On", can[0]);
+            Assert.Contains("UIItemDetailCan(Clone)/Off", can[1]);
+            var match = Shows(At(10100).Item(11601, 2).Play(Open("show", "click Box", "show")));
+            Assert.Contains("UIItemDetailMatch(Clone)/Box/Off", match[0]);
+            Assert.Contains("UIItemDetailMatch(Clone)/Box/On", match[1]);
             Assert.Contains("UIItemDetailScope(Clone)/Message \"A string is tied to it.\"", LastShow(At(10100).Item(10601).Play(Open("click MessageButton", "show"))));
         }
 
@@ -38,9 +38,9 @@ namespace Game.Tests
                 "click UIItemThumbnail(Clone)#0", "click MixButton", "show"))));
             var hook = LastShow(At(10100).Item(11301).Item(11001).Play(Open("click UIItemThumbnail(Clone)#0", "click MixButton", "show")));
             Assert.Contains(Items + "UIItemDetailSimple(Clone)/Name \"Hook\"", hook);
-            var padlock = At(10100).Item(10102).Play(Open("click PickUpButton", "show", "click UIItemThumbnail(Clone)#0", "click MixButton", "show")).Split("> show");
-            Assert.Contains(Items + "UIItemDetailJouPart(Clone)/Name \"Shackle\"", padlock[1]);
-            Assert.Contains(Items + "UIItemDetailSimple(Clone)/Name \"Padlock\"", padlock[2]);
+            var padlock = Shows(At(10100).Item(10102).Play(Open("click PickUpButton", "show", "click UIItemThumbnail(Clone)#0", "click MixButton", "show")));
+            Assert.Contains(Items + "UIItemDetailJouPart(Clone)/Name \"Shackle\"", padlock[0]);
+            Assert.Contains(Items + "UIItemDetailSimple(Clone)/Name \"Padlock\"", padlock[1]);
         }
 
         [Fact]
@@ -49,9 +49,9 @@ namespace Game.Tests
             var memo = At(10100).Item(12801).Play(Open("click OpenButton", "click PickupButton", "show"));
             Assert.Contains(Items + "UIItemDetailSimple(Clone)/Name \"Triangle piece\"", LastShow(memo));
             Assert.Contains("<item_12802>", LastShow(memo));
-            var page = At(10100).Item(13101).Play(Open("show", "click OpenCloseButton", "show")).Split("> show");
-            Assert.Contains("UIItemDetailPaper(Clone)/Closed/Image", page[1]);
-            Assert.Contains("UIItemDetailPaper(Clone)/Open/Code", page[2]);
+            var page = Shows(At(10100).Item(13101).Play(Open("show", "click OpenCloseButton", "show")));
+            Assert.Contains("UIItemDetailPaper(Clone)/Closed/Image", page[0]);
+            Assert.Contains("UIItemDetailPaper(Clone)/Open/Code", page[1]);
             var panel = LastShow(At(10100).Item(13501).Play(Open("click ItemPickButton", "click TurnButton", "click ItemPickButton", "show")));
             Assert.Contains(Items + "UIItemDetailSimple(Clone)/Name \"Picture page\"", panel);
         }
@@ -62,11 +62,11 @@ namespace Game.Tests
             Assert.DoesNotContain("RedLight", LastShow(At(10100).Item(10701).Play(Open("click Submit", "wait 1", "show"))));
             var output = At(10100).Item(10501).Item(10701).Play(Open("click ReverseButton", "click BackOpenButton", "click UIItemThumbnail(Clone)#0",
                 "click BatterySetButton", "click ReverseButton", "show", "click Switch1", "click Switch4", "click Submit", "show"));
-            var shows = output.Split("> show");
-            Assert.Contains("UIItemDetailRimokon(Clone)/Front/RedLight", shows[1]);
-            Assert.Contains("UIItemDetailRimokon(Clone)/Front/GreenLight", shows[2]);
-            Assert.DoesNotContain("Front/Switch1/Image", shows[2]);
-            Assert.Contains("Front/Switch2/Image", shows[2]);
+            var shows = Shows(output);
+            Assert.Contains("UIItemDetailRimokon(Clone)/Front/RedLight", shows[0]);
+            Assert.Contains("UIItemDetailRimokon(Clone)/Front/GreenLight", shows[1]);
+            Assert.DoesNotContain("Front/Switch1/Image", shows[1]);
+            Assert.Contains("Front/Switch2/Image", shows[1]);
         }
 
         [Fact]
@@ -89,10 +89,10 @@ namespace Game.Tests
                 .Concat(Enumerable.Repeat("click Alphabet2/Up", 12)).Concat(Enumerable.Repeat("click Alphabet3/Up", 4))
                 .Concat(new[] { "wait 3", "click UnlockBookClaspButton", "click MoveBookOpenButton", "click Page0/Left", "show", "click Page3/Right",
                                 "click Page0/Right", "click Page1/Right", "click KeyPickupButton", "show" }).ToArray();
-            var book = At(10100).Item(13101).Item(12501).Play(Open(code)).Split("> show");
-            Assert.Contains("UIItemDetailBook(Clone)/Page3/Left [clickable]", book[1]);
-            Assert.Contains(Items + "UIItemDetailSimple(Clone)/Name \"Door key\"", book[2]);
-            Assert.DoesNotContain("<item_13101>", book[2]);
+            var book = Shows(At(10100).Item(13101).Item(12501).Play(Open(code)));
+            Assert.Contains("UIItemDetailBook(Clone)/Page3/Left [clickable]", book[0]);
+            Assert.Contains(Items + "UIItemDetailSimple(Clone)/Name \"Door key\"", book[1]);
+            Assert.DoesNotContain("<item_13101>", book[1]);
             var picture = LastShow(At(10100).Set(12501, "Attribute", "Key_Unlock:,Key_UnlockClasp:,").Item(13601).Item(12501)
                 .Play(Open("click MoveBookOpenButton", "click UIItemThumbnail(Clone)#0", "click PictureButton", "show")));
             Assert.Contains("UIItemDetailBook(Clone)/Page0/Picture1", picture);
@@ -104,12 +104,12 @@ namespace Game.Tests
             var output = At(10500).Set(12501, "Attribute", "Key_Unlock:,Key_UnlockClasp:,Key_SetPicture1:,").Item(12501)
                 .Play(Open("click MoveBookOpenButton", "click PictureButton", "wait 6", "show", "click UpButton", "wait 14", "click UpButton", "show",
                            "click MainButton", "wait 8", "show"));
-            var shows = output.Split("> show");
-            Assert.Contains("UIFakeTitleContainer(Clone)/Content1/UpButton [clickable]", shows[1]);
-            Assert.Contains("UIFakeTitleContainer(Clone)/Content2/MainButton [clickable]", shows[2]);
-            Assert.Contains("Screen/Screen10100(Clone)", shows[3]);
-            Assert.DoesNotContain("UIFakeTitleContainer", shows[3]);
-            Assert.Contains("sound MainBgm volume 0.70", shows[3]);
+            var shows = Shows(output);
+            Assert.Contains("UIFakeTitleContainer(Clone)/Content1/UpButton [clickable]", shows[0]);
+            Assert.Contains("UIFakeTitleContainer(Clone)/Content2/MainButton [clickable]", shows[1]);
+            Assert.Contains("Screen/Screen10100(Clone)", shows[2]);
+            Assert.DoesNotContain("UIFakeTitleContainer", shows[2]);
+            Assert.Contains("sound MainBgm volume 0.70", shows[2]);
         }
 
         [Fact]
@@ -118,12 +118,12 @@ namespace Game.Tests
             var output = At(10500).Set(12501, "Attribute", "Key_Unlock:,Key_UnlockClasp:,Key_SetPicture1:,").Item(13701).Item(12501)
                 .Play(Open("click MoveBookOpenButton", "click UIItemThumbnail(Clone)#0", "click PictureButton", "wait 8", "show",
                            "wait 25", "click ReviewButton", "click TwitterButton", "click UIGameClearContainer(Clone)/UI/TitleButton", "wait 6", "show"));
-            var shows = output.Split("> show");
-            Assert.Contains("UIGameClearContainer(Clone)/Image", shows[1]);
-            Assert.DoesNotContain("TitleButton [clickable]", shows[1]);
+            var shows = Shows(output);
+            Assert.Contains("UIGameClearContainer(Clone)/Image", shows[0]);
+            Assert.DoesNotContain("TitleButton [clickable]", shows[0]);
             Assert.Contains("OpenURL: http://www.publisher.example/", output);
             Assert.Contains("OpenURL: https://twitter.com/intent/tweet?text=", output);
-            Assert.Contains("UITitleContainer(Clone)/ContinueButton [not clickable]", shows[2]);
+            Assert.Contains("UITitleContainer(Clone)/ContinueButton [not clickable]", shows[1]);
         }
     }
 }

@@ -16,14 +16,12 @@ namespace Game.Tests
     {
         private static readonly string[] NewGame = { "wait 4", "click StartButton", "wait 25", "click UITutorialContainer(Clone)/CloseButton" };
 
-        private static string[] Shows(string output) => output.Split("> show").Skip(1).ToArray();
-
-        private static string[] Play(string dir, params string[] commands) => Shows(GameHost.Play(dir, NewGame.Concat(commands).ToArray()));
+        private static string[] Play(string dir, params string[] commands) => Save.Shows(GameHost.Play(dir, NewGame.Concat(commands).ToArray()));
 
         [Fact]
         public void NewGamePlaysTheOpeningAndTheTutorialThenShowsTheFirstScreen()
         {
-            var shows = Shows(GameHost.Play(GameHost.NewDataDir(), "wait 4", "click StartButton", "wait 2", "show", "wait 23", "show",
+            var shows = Save.Shows(GameHost.Play(GameHost.NewDataDir(), "wait 4", "click StartButton", "wait 2", "show", "wait 23", "show",
                 "click UITutorialContainer(Clone)/CloseButton", "show"));
             Assert.Contains("UIOpeningContainer(Clone)/Scenarios/Scenario1", shows[0]);
             Assert.Contains("UITutorialContainer(Clone)/Text \"Tap the arrows to move.", shows[1]);
@@ -60,7 +58,7 @@ namespace Game.Tests
             Assert.Contains("UIItemDetailSimple(Clone)/Name \"Small key\"", shows[2]);
             Assert.DoesNotContain("UIItemDetailContainer", shows[3]);
 
-            var resumed = Shows(GameHost.Play(dir, "wait 4", "click ContinueButton", "wait 3", "click ItemButton", "show"))[0];
+            var resumed = Save.Shows(GameHost.Play(dir, "wait 4", "click ContinueButton", "wait 3", "click ItemButton", "show"))[0];
             Assert.Contains("Screen/Screen10110(Clone)\n", resumed);
             Assert.Contains("UIItemThumbnail(Clone)", resumed);
             Assert.DoesNotContain("/SmallKey [clickable]", resumed);
@@ -80,7 +78,7 @@ namespace Game.Tests
             var dir = GameHost.NewDataDir();
             var output = GameHost.Play(dir, NewGame.Concat(new[] { "click HintButton", "show", "click UIHintItem(Clone)", "show",
                 "click AnswerButton", "click BackButton", "show", "click UIHintContainer(Clone)/Select/CloseButton", "show" }).ToArray());
-            var shows = Shows(output);
+            var shows = Save.Shows(output);
             Assert.Equal(4, shows[0].Split('\n').Count(l => l.EndsWith("/UIHintItem(Clone) [clickable]")));
             Assert.Contains("GameAdManager: rewarded video watched to the end", output);
             Assert.Contains("UIHintContainer(Clone)/Content/Title \"An old book\"", shows[1]);

@@ -195,10 +195,10 @@ namespace Game.Tests
             // The second picture: the game clear, then the title through the splash with the game reset.
             s.Detail(12501); s.Do("click MoveBookOpenButton"); s.Equip(13701, false); s.Do("click PictureButton", "wait 30");
             Assert.Contains("UIGameClearContainer(Clone)/UI/TitleButton [clickable]", s.Show());
-            var title = s.Do("click UIGameClearContainer(Clone)/UI/TitleButton", "show", "wait 5", "show").Split("> show");
-            Assert.Contains("UISprashContainer(Clone)", title[1]);
-            Assert.Contains("UITitleContainer(Clone)/ContinueButton [not clickable]", title[2]);
-            Assert.DoesNotContain("UIGameClearContainer", title[2]);
+            var title = Save.Shows(s.Do("click UIGameClearContainer(Clone)/UI/TitleButton", "show", "wait 5", "show"));
+            Assert.Contains("UISprashContainer(Clone)", title[0]);
+            Assert.Contains("UITitleContainer(Clone)/ContinueButton [not clickable]", title[1]);
+            Assert.DoesNotContain("UIGameClearContainer", title[1]);
         }
     }
 }

@@ -160,9 +160,9 @@ namespace Game.Tests
         {
             var output = At(10335).Item(11801, 5).Play(With(Equip, "click ScrewButton", "wait 2", "click UnlockButton", "wait 2",
                 "click MoveLeftDown", "wait 1", "click OpenButton", "wait 2", "click Climb", "wait 2", "show", "click DownButton", "wait 4", "show"));
-            var shows = output.Split("> show");
-            Assert.Contains("Screen20410(Clone)/State3/DownButton [clickable]", shows[1]);
-            Assert.Contains("Screen10332(Clone)", shows[2]);
+            var shows = Shows(output);
+            Assert.Contains("Screen20410(Clone)/State3/DownButton [clickable]", shows[0]);
+            Assert.Contains("Screen10332(Clone)", shows[1]);
         }
 
         [Fact]
@@ -202,9 +202,9 @@ namespace Game.Tests
         public void HoleTakesTheIronBarAndGivesItBack()
         {
             var output = At(20110).Item(12301).Set(11001, "IsPicked", true).Play(With(Equip, "click SetIronBarButton", "show", "click PickupIronBarButton", "show"));
-            var shows = output.Split("> show");
-            Assert.Contains("Screen20110(Clone)/State2/PickupIronBarButton [clickable]", shows[1]);
-            Assert.Contains("Screen20110(Clone)/State1/SetIronBarButton [clickable]", shows[2]);
+            var shows = Shows(output);
+            Assert.Contains("Screen20110(Clone)/State2/PickupIronBarButton [clickable]", shows[0]);
+            Assert.Contains("Screen20110(Clone)/State1/SetIronBarButton [clickable]", shows[1]);
         }
 
         [Fact]

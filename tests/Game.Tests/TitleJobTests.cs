@@ -32,7 +32,7 @@ namespace Game.Tests
                 "click OptionButton", "click HelpButton", "show", "click UIHelpContainer(Clone)/CloseButton",
                 "click InfoButton", "show", "click UIInfoContainer(Clone)/CloseButton", "click CloseButton", "show",
                 "click OptionButton", "click MainMenuButton", "show");
-            var shows = output.Split("> show").Skip(1).ToArray();
+            var shows = Save.Shows(output);
             Assert.Contains("Popup5/UIPrivacyPolicyContainer(Clone)/Text \"Privacy policy:", shows[0]);
             Assert.Contains("Popup5/UIHelpContainer(Clone)/Hint1 \"Tap the arrows", shows[1]);
             Assert.DoesNotContain("UIPrivacyPolicyContainer", shows[1]);
@@ -50,7 +50,7 @@ namespace Game.Tests
             var output = GameHost.Play(dir, "wait 4", "click OptionButton",
                 "click WebSiteButton", "show", "click WebSiteButton", "click WebSiteButton", "click WebSiteButton", "show",
                 "click WebSiteButton", "show", "click WebSiteButton");
-            var shows = output.Split("> show").Skip(1).ToArray();
+            var shows = Save.Shows(output);
             Assert.Contains("（1 / 5 ）", shows[0]);
             Assert.Contains("（4 / 5 ）", shows[1]);
             Assert.DoesNotContain(" / 5 ）", shows[2]);
