@@ -28,8 +28,8 @@ namespace Game.Tests
             return dir;
         }
 
-        /// <summary>Runs the Player with the front-end commands on its input; returns what it printed.</summary>
-        public static string Play(string dataDir, params string[] commands)
+        /// <summary>Starts the built Player on its own data folder, its standard input and output redirected.</summary>
+        public static Process StartPlayer(string dataDir)
         {
             var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Player.dll"))
             {
@@ -38,7 +38,13 @@ namespace Game.Tests
                 UseShellExecute = false,
             };
             start.Environment["GAME_DATA_DIR"] = dataDir;
-            using var process = Process.Start(start);
+            return Process.Start(start);
+        }
+
+        /// <summary>Runs the Player with the front-end commands on its input; returns what it printed.</summary>
+        public static string Play(string dataDir, params string[] commands)
+        {
+            using var process = StartPlayer(dataDir);
             var output = process.StandardOutput.ReadToEndAsync();
             process.StandardInput.Write(string.Join("\n", commands) + "\nquit\n");
             process.StandardInput.Close();

@@ -17,12 +17,7 @@ namespace Game.Tests
 
         public PlayerSession()
         {
-            var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Player.dll"))
-            {
-                RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false,
-            };
-            start.Environment["GAME_DATA_DIR"] = GameHost.NewDataDir();
-            process = Process.Start(start);
+            process = GameHost.StartPlayer(GameHost.NewDataDir());
         }
 
         public string Do(params string[] commands)
