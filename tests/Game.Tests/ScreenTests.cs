@@ -66,7 +66,9 @@ namespace Game.Tests
         [Fact]
         public void PowerPanelNeedsTheKnobThenItsSwitchesLightTheWalls()
         {
-            Assert.Contains("Screen10231(Clone)", LastShow(At(10231).Play("click TotteSetButton", "show")));
+            var locked = LastShow(At(10231).Play("click TotteSetButton", "click TotteUnlockButton", "wait 1", "show"));
+            Assert.Contains("Screen10231(Clone)/State0/TotteSetButton [clickable]", locked);
+            Assert.DoesNotContain("Unlocked", locked);
             var panel = LastShow(At(10231).Item(11101).Play(With(Equip, "click TotteSetButton", "click TotteUnlockButton", "wait 1",
                 "click BackButton", "wait 2", "click PanelOpenButton", "click Switch1", "show")));
             Assert.Contains("State2/PanelOpen/Switch1/Image", panel);

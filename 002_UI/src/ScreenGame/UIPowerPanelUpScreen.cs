@@ -51,8 +51,8 @@ namespace ScreenGame
                 //TotteをセットしていないState0再生・TotteするUI 
                 StateChangeRequest(0, false);
                 _totteSetButton.onClick.AddListener(OnTotteSetButton);
-                // The unlock listener is added in state 0 too, so tapping unlock before the handle
-                // is set still marks the panel unlocked.
+                // The unlock listener is added in state 0 too, so the unlock button of state 1
+                // works as soon as the handle is set.
                 _totteUnlockButton.onClick.AddListener(OnUnLockButton);
 
             }
