@@ -11,19 +11,19 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The native SDKs deliver their messages to a method of the object found by its name
-    /// (UnitySendMessage); Send does the same on the stand-in engine.
+    /// The native SDKs deliver their messages to an instance method of the object found by its
+    /// name (UnitySendMessage); Send does the same on the stand-in engine.
     /// </summary>
     public class SdkTests
     {
         private static void Send(string objectName, string method, string message)
         {
             var receiver = Engine.AllSceneObjects().Single(go => go.name == objectName && go.activeInHierarchy);
-            var flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+            var flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
             var target = receiver.components.OfType<MonoBehaviour>()
                 .Select(c => (c, m: c.GetType().GetMethod(method, flags, null, new[] { typeof(string) }, null) ?? c.GetType().GetMethod(method, flags, null, Type.EmptyTypes, null)))
                 .First(p => p.m != null);
-            target.m.Invoke(target.m.IsStatic ? null : target.c, target.m.GetParameters().Length == 0 ? null : new object[] { message });
+            target.m.Invoke(target.c, target.m.GetParameters().Length == 0 ? null : new object[] { message });
         }
 
         [Fact]

@@ -1,5 +1,8 @@
 using System.IO;
 using System.Linq;
+using Garrotra.Logics;
+using Garrotra.Logics.Sounds;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -20,8 +23,18 @@ namespace Game.Tests
             Assert.Contains(again, l => l.EndsWith("UIOptionContainer(Clone)/BgmToggle [clickable]"));
 
             var back = GameHost.Play(dir, "wait 4", "click OptionButton", "click BgmToggle", "show");
-            Assert.Contains("sound TitleBgm volume 1.00", back);
+            Assert.Contains("sound TitleBgm volume 0.70", back);
             Assert.Contains(Lines(back), l => l.EndsWith("/BgmToggle/On"));
+        }
+
+        [Fact]
+        public void AnEffectPlayedWhileItsClipIsStillLoadingIsHeard()
+        {
+            GameHost.Init();
+            CoroutineManager.I.StartCoroutine(SoundManager.I.Se.Cache("lump_switch_1"));
+            SoundManager.I.Se.Play("lump_switch_1");
+            Engine.Run(0.1f);
+            Assert.Contains(SoundManager.I.GetComponentsInChildren<AudioSource>(), s => s.isPlaying && s.clip.name == "lump_switch_1");
         }
 
         [Fact]

@@ -102,7 +102,7 @@ namespace AggregationAdsSDK
 
         public static void ValidateIntergration()
         {
-            AggregationVideoAd.InitReceiver();
+            InitReceiver();
             Debug.Log("AggregationInterstitialAd:ValidateIntergration");
         }
 

@@ -246,7 +246,7 @@ namespace AggregationAdsSDK
             }
         }
 
-        public static void SetVideoAdDidClosedCallback(string message)
+        public void SetVideoAdDidClosedCallback(string message)
         {
             if (videoAdDidClosedListener != null)
             {

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -19,10 +20,10 @@ namespace Garrotra.Logics.UI
             base.Start();
 
             // Children are collected once in Start, so Graphics added later do not receive fades.
-            // The result includes this object's own Graphic.
+            // This object's own Graphic is left out, so a fade is not passed back to itself.
             if (_colorSyncInChildren)
             {
-                _childrenGraphic = GetComponentsInChildren<Graphic>();
+                _childrenGraphic = GetComponentsInChildren<Graphic>().Where(g => g != this).ToArray();
             }
         }
 

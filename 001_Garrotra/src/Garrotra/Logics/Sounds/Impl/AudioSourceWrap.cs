@@ -45,6 +45,10 @@ namespace Garrotra.Logics.Sounds.Impl
                 _audioSource.loop = value;
             }
         }
+        /// <summary>
+        /// The volume asked for at play time, which turning sound back on restores.
+        /// </summary>
+        public float playVolume { get; set; }
         public PlayState playState { get; private set; } = PlayState.Stop;
 
         AudioSource _audioSource;

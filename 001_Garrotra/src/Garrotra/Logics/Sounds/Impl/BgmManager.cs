@@ -52,6 +52,7 @@ namespace Garrotra.Logics.Sounds.Impl
             audioSource.loop = true;
             audioSource.clip = clip;
             audioSource.volume = 0;
+            audioSource.playVolume = volume;
             audioSource.Play();
             if (Enable)
             {

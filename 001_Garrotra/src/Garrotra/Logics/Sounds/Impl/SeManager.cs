@@ -66,6 +66,7 @@ namespace Garrotra.Logics.Sounds.Impl
             audioSource.clip = clip;
             // While disabled the effect still plays, but at zero volume.
             audioSource.volume = Enable ? volume : 0;
+            audioSource.playVolume = volume;
             audioSource.Play();
 
         }

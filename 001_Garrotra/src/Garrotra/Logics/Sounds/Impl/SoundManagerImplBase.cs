@@ -23,14 +23,13 @@ namespace Garrotra.Logics.Sounds.Impl
         public bool Enable
         {
             get => _enable;
-            // Resets the volume of every active source to exactly 1 or 0, so any volume set at
-            // play time is replaced.
+            // Sets every active source back to the volume asked for at play time, or to 0.
             set
             {
                 _enable = value;
                 foreach (var source in this.AudioSourceProvider.GetActives())
                 {
-                    source.volume = _enable ? 1: 0;
+                    source.volume = _enable ? source.playVolume : 0;
                 }
             }
         }
@@ -67,9 +66,9 @@ namespace Garrotra.Logics.Sounds.Impl
 
             string assetPath = ConvertAssetPath(key);
 
-            // A synchronous load happens on a cache miss. A failed load is stored as null and is
-            // not retried.
-            if (!_cache.TryGetValue(assetPath, out ret))
+            // A synchronous load happens on a cache miss, and while Cache is still loading the
+            // path (its null placeholder). A failed load is stored as null and is tried again.
+            if (!_cache.TryGetValue(assetPath, out ret) || ret == null)
             {
                 ret = _cache[assetPath] = Resources.Load<AudioClip>(assetPath);
             }
