@@ -39,8 +39,10 @@ namespace Game.Tests
             Assert.Contains("UINormalEndContainer(Clone)/Message \"You escaped... but is that all?\"", end);
             Assert.Contains("Screen10210(Clone)", LastShow(end));
             Assert.DoesNotContain("UINormalEndContainer", LastShow(end));
-            var title = LastShow(At(10210).Flags(10216, "Key_Unlock").Play("click EscapeButton", "wait 4", "click TitleButton", "wait 3", "show"));
+            var title = LastShow(At(10210).Flags(10216, "Key_Unlock").Play("click EscapeButton", "wait 4", "click TitleButton", "wait 6", "show"));
             Assert.Contains("UITitleContainer(Clone)/ContinueButton [clickable]", title);
+            // The ending's music, due 6 s after it opened, does not start on the title.
+            Assert.DoesNotContain("sound sound_author_b", title);
         }
 
         [Fact]
@@ -61,6 +63,8 @@ namespace Game.Tests
                 "click Row1Right", "click Row1Right", "click Row1Right", "click Row2Right", "click Row2Right", "click SubmitButton",
                 "click BackButton", "wait 2", "show")));
             Assert.Contains("Screen10240(Clone)/Opened/ToInside [clickable]", open);
+            // Solved on an earlier visit, the box still opens by its back button.
+            Assert.Contains("Screen10241(Clone)/BackButton [clickable]", LastShow(At(10241).Flags(10241, "Key_Unlock1", "Key_Unlock2").Play("show")));
         }
 
         [Fact]
@@ -146,6 +150,9 @@ namespace Game.Tests
                 "click UIItemPickupContainer(Clone)/CloseButton", "click DriverPickUpButton", "show"));
             Assert.Contains("UIItemPickupContainer(Clone)/Text \"Lever knob\"", output);
             Assert.Contains("UIItemPickupContainer(Clone)/Text \"Awl\"", LastShow(output));
+            // Once the knob has dropped, the set button starts no second drop.
+            var dropped = LastShow(At(10521).Flags(10520, "Key_IsSetDriver", "Key_ItemDroped").Play("click SetButton", "wait 2", "show"));
+            Assert.Contains("Screen10521(Clone)/SetButton [clickable]", dropped);
         }
 
         [Fact]
@@ -239,6 +246,7 @@ namespace Game.Tests
         {
             var opened = LastShow(At(10431).Item(12201, 3).Play(With(Equip, "click Bolt1", "click Bolt2", "click BackButton", "wait 2", "show")));
             Assert.Contains("Screen10430(Clone)/Bolt1Out/Bolt2Out/ToPanel [clickable]", opened);
+            Assert.Contains("Screen10431(Clone)/BackButton [clickable]", LastShow(At(10431).Flags(10431, "Key_Unlock1", "Key_Unlock2").Play("show")));
             Assert.Contains("\"Too dusty to see.\"", LastShow(At(10432).Play("click BrushButton", "show")));
             var clean = LastShow(At(10432).Item(13001, 2).Play(With(Equip, "click BrushButton", "wait 7", "show")));
             Assert.Contains("Screen10432(Clone)/State2/PicturePage [clickable]", clean);

@@ -15,7 +15,7 @@ namespace Aniamtion
         private float _interval;
         private Sequence _sequence;
 
-        void Start()
+        void OnEnable()
         {
             // The target starts hidden, so each cycle begins from the off state.
             _target.SetActive(false);
@@ -25,7 +25,7 @@ namespace Aniamtion
         }
 
         /// <summary>
-        /// Start runs only once, so the cycle is not rebuilt when the object is enabled again.
+        /// OnEnable builds the cycle again when the object is enabled again.
         /// </summary>
         void OnDisable()
         {

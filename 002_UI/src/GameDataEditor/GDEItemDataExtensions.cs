@@ -101,7 +101,7 @@ namespace GameDataEditor
         {
             var dic = self.GetAttribute();
             dic.Remove(key);
-            self.SetAttribute(dic);
+            self.SetAttribute(dic, false);
             if (requireSave)
             {
                 GDEDataManager.Save();

@@ -16,7 +16,7 @@ namespace Operation
         /// </summary>
         public void InitializeChildren()
         {
-            var children = GetComponentsInChildren<IInitializable>(); 
+            var children = GetComponentsInChildren<IInitializable>(true); 
             foreach (var child in children)
             {
                 child.Initialize();

@@ -84,7 +84,7 @@ namespace ScreenGame
             var s = DOTween.Sequence();
             // A relative 360° turn looped twice gives two full spins, 1 second in all.
             s.Append(button.transform.DOLocalRotate(new Vector3(0, 0, 360), 0.5f, RotateMode.FastBeyond360).SetRelative().SetLoops(2));
-            // With SetSpeedBased the 0.5 is read as units per second, not as a duration.
+            // SetSpeedBased has no effect on a tween inside a Sequence, so the 0.5 is a duration.
             s.Append(button.transform.DOLocalMoveY(-350, 0.5f).SetSpeedBased());
             // The check runs after both animations, so pickup switches on only once the last screw
             // has dropped.

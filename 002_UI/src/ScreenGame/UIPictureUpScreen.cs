@@ -38,7 +38,7 @@ namespace ScreenGame
             _bolt1.onClick.AddListener(OnBolt1);
             _bolt2.onClick.AddListener(OnBolt2);
 
-            _backButton.gameObject.SetActive(false);
+            _backButton.gameObject.SetActive(Data.HasFlag(Key_Unlock1) && Data.HasFlag(Key_Unlock2));
             _backButton.onClick.AddListener(OnBackButton);
 
         }

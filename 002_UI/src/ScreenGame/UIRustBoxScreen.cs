@@ -69,8 +69,8 @@ namespace ScreenGame
             var button = _screws[index];
             var sequence = DOTween.Sequence();
             SoundManager.I.Se.Play("351407__newagesoup__hinge-squeaka", 0.4f);
-            // Two relative full turns, then the screw drops 350 units; with SetSpeedBased the 0.5
-            // acts as speed rather than duration.
+            // Two relative full turns, then the screw drops 350 units; SetSpeedBased has no effect
+            // on a tween inside a Sequence, so the 0.5 is a duration.
             sequence.Append(button.transform.DOLocalRotate(new Vector3(0f, 0f, 360f), 0.5f, RotateMode.FastBeyond360).SetRelative().SetLoops(2));
             sequence.Append(button.transform.DOLocalMoveY(-350f, 0.5f).SetSpeedBased());
             sequence.OnComplete(() =>

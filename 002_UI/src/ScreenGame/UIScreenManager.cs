@@ -260,6 +260,8 @@ namespace ScreenGame
 			if(CurrentScreenId == default)
 			{
 				Debug.LogError("Invalid ScreenId");
+				yield return null;
+				_changeScreenProcess = _changeScreenQueue.Any() ? StartCoroutine(ChangeScreenProcess(_changeScreenQueue.Dequeue())) : null;
 				yield break;
 			}
 
@@ -291,6 +293,9 @@ namespace ScreenGame
 			if(prefab == null)
 			{
 				Debug.LogError("ScreenPrefabのロードに失敗しました。" + assetPath);
+				_arrowManager.SetInteractable(true);
+				_changeScreenProcess = _changeScreenQueue.Any() ? StartCoroutine(ChangeScreenProcess(_changeScreenQueue.Dequeue())) : null;
+				yield break;
 			}
 
 			var newScreen = Instantiate(prefab, _screenParent);

@@ -126,7 +126,7 @@ namespace ScreenGame
             _useBrushButton.onClick.AddListener(OnUseBrushButton);
             _cleanContentGroup.alpha = Data.HasFlag(Key_Cleaned) ? 1 : 0;
             _backButton.onClick.AddListener(OnBackButton);
-            _backButton.gameObject.SetActive(false);
+            _backButton.gameObject.SetActive(Data.HasFlag(Key_Unlock2));
         }
 
         /// <summary>

@@ -60,8 +60,8 @@ namespace ScreenGame
             }
             else
             {
-                // Second press with the driver set starts the drop on the vise screen.
-                if (viseScreen.HasFlag(UIViseScreen.Key_RequireItemDropAnimation) == false && _animationProcess == null)
+                // Second press with the driver set starts the drop on the vise screen, once.
+                if (viseScreen.HasFlag(UIViseScreen.Key_RequireItemDropAnimation) == false && viseScreen.HasFlag(UIViseScreen.Key_ItemDroped) == false && _animationProcess == null)
                 {
                     _animationProcess = StartCoroutine(AnimationProcess(viseScreen));
                 }

@@ -28,6 +28,8 @@ namespace UI.GameOver
         [SerializeField]
         private TMPro.TextMeshProUGUI _messageLabel;
         public int OneBeforeScreenId;
+        private Tween _windBgmCall;
+        private Tween _endingBgmCall;
 
         protected override void OnStart()
         {
@@ -38,13 +40,14 @@ namespace UI.GameOver
             _moveToTitle.onClick.AddListener( OnMoveToTitle );
             _moveToOneBefore.onClick.AddListener( OnMoveToOneBefore );
 
-            // Two delayed BGM calls: the second, at 6s, replaces the first, started at 1s.
-            DOVirtual.DelayedCall( 1f, () =>
+            // Two delayed BGM calls: the second, at 6s, replaces the first, started at 1s. Leaving
+            // the ending kills those still pending.
+            _windBgmCall = DOVirtual.DelayedCall( 1f, () =>
             {
                 SingletonMonoBehaviour<SoundManager>.I.Bgm.Play( "wind", 0.7f );
             } );
 
-            DOVirtual.DelayedCall( 6f, () =>
+            _endingBgmCall = DOVirtual.DelayedCall( 6f, () =>
             {
                 SingletonMonoBehaviour<SoundManager>.I.Bgm.Play( "sound_author_b__the-spring-is-wound_up", 0.7f );
             } );
@@ -54,6 +57,8 @@ namespace UI.GameOver
         {
             _moveToTitle.onClick.RemoveListener( OnMoveToTitle );
             _moveToOneBefore.onClick.RemoveListener( OnMoveToOneBefore );
+            _windBgmCall.Kill();
+            _endingBgmCall.Kill();
         }
 
         /// <summary>

@@ -45,8 +45,8 @@ namespace UI.Transition
         public override IEnumerator Execute()
         {
             var group = GetComponent<CanvasGroup>();
-            // Every type other than Appear takes the fade-out branch.
-            if (Type == UITransitionType.Appear)
+            // Every type other than Open takes the fade-out branch.
+            if (Type == UITransitionType.Open)
             {
                 // The alpha is forced to the start value, so the fade always covers the full range
                 // over _duration.

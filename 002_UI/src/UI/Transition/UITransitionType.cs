@@ -9,6 +9,5 @@ namespace UI.Transition
     {
         Open,
         Close,
-        Appear = Open,
     }
 }

@@ -16,8 +16,8 @@ namespace UI.Main.Hint
         private bool isAdEarned = false;
 
         /// <summary>
-        /// The hint is unlocked only when the video's first callback runs. The second callback does
-        /// nothing, so the state stays in unlock.
+        /// The hint is unlocked only when the video's first callback runs. The second callback
+        /// goes back to the hint list.
         /// </summary>
         protected override void OnStart()
         {
@@ -26,6 +26,7 @@ namespace UI.Main.Hint
                 UnlockImpl();
             }, () =>
             {
+                Manager.SetTrigger(Trigger.Back);
             });
         }
 
