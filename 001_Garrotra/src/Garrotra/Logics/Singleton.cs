@@ -74,9 +74,9 @@ namespace Garrotra.Logics
                 // runs Awake immediately, and Awake sets _i before the return below.
                 if (SingletonMonoBehaviour<T>._i == null)
                 {
-                    Type typeFromHandle = typeof(T);
-                    var gameObject = new GameObject(typeFromHandle.Name + "(DontSave)");
-                    gameObject.AddComponent(typeFromHandle);
+                    Type type = typeof(T);
+                    var gameObject = new GameObject(type.Name + "(DontSave)");
+                    gameObject.AddComponent(type);
                     gameObject.hideFlags = HideFlags.DontSave;
                     DontDestroyOnLoad(gameObject);
                 }
@@ -95,7 +95,7 @@ namespace Garrotra.Logics
         {
             if (SingletonMonoBehaviour<T>._i == null)
             {
-                SingletonMonoBehaviour<T>._i = (T)((object)this);
+                SingletonMonoBehaviour<T>._i = (T)this;
             }
             else if (SingletonMonoBehaviour<T>._i != this)
             {
