@@ -14,7 +14,7 @@ namespace UI.Transition
         /// アニメーション
         /// </summary>
         [SerializeField]
-        private Animation _animation;
+        private UnityEngine.Animation _animation;
         #endregion
         #region Override
 

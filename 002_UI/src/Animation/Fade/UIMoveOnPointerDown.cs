@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-namespace Aniamtion.Fade
+namespace Animation.Fade
 {
     /// <summary>
     ///ポインタを押したときにMoveを行う

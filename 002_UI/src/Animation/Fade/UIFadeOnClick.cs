@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Aniamtion.Fade
+namespace Animation.Fade
 {
     /// <summary>
     /// ボタンを押したときにFeadを行う

@@ -2,7 +2,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Aniamtion
+namespace Animation
 {
     /// <summary>
     /// 一定間隔でTargetの表示情報をフェードでActiveにする

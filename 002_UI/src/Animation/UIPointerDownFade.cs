@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-namespace Aniamtion
+namespace Animation
 {
     /// <summary>
     /// UIをポインダウンした時にフェード処理を行う

@@ -1,4 +1,4 @@
-namespace Aniamtion.Fade
+namespace Animation.Fade
 {
     /// <summary>
     /// Activeが変わった時にFade処理を行う

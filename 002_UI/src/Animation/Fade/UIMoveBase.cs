@@ -3,7 +3,7 @@ using DG.Tweening;
 using Garrotra.Logics.Sounds;
 using UnityEngine;
 
-namespace Aniamtion.Fade
+namespace Animation.Fade
 {
     /// <summary>
     /// Move情報描画に必要な基本情報をまとめたクラス

@@ -3,7 +3,7 @@ using Garrotra.Logics.Sounds;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Aniamtion.Fade
+namespace Animation.Fade
 {
     /// <summary>
     /// Fade情報描画に必要な基本情報をまとめたクラス

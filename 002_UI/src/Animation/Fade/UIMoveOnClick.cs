@@ -3,7 +3,7 @@ using Garrotra.Logics.Sounds;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Aniamtion.Fade
+namespace Animation.Fade
 {
     /// <summary>
     /// ボタンを押したときにMoveを行う

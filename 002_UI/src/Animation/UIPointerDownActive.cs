@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-namespace Aniamtion
+namespace Animation
 {
     /// <summary>
     /// UIをポインダウンした時にアクティブ切り替えを行うクラス
