@@ -8,23 +8,23 @@ using Garrotra.Logics.Sounds;
 
 
 public class Initialize : MonoBehaviour {
-    public static string LanchSceneName;
+    public static string LaunchSceneName;
 
     /// <summary>
-    /// An empty LanchSceneName means play began in System itself, so it goes on to Sprash.
+    /// An empty LaunchSceneName means play began in System itself, so it goes on to Sprash.
     /// Otherwise it returns to the scene that redirected here once SystemManager is ready.
     /// </summary>
     IEnumerator Start() {
 
         bool launchBySystemScene = false;
-        if(string.IsNullOrEmpty(LanchSceneName))
+        if(string.IsNullOrEmpty(LaunchSceneName))
         {
-            LanchSceneName = SceneManager.GetActiveScene().name;
+            LaunchSceneName = SceneManager.GetActiveScene().name;
             launchBySystemScene = true;
         }
         yield return SingletonMonoBehaviour<SystemManager>.I.Initialize();
 
-        var launchScene = launchBySystemScene ? "Sprash" : LanchSceneName;
+        var launchScene = launchBySystemScene ? "Sprash" : LaunchSceneName;
         yield return SceneManager.LoadSceneAsync(launchScene, LoadSceneMode.Single);
     }
 }

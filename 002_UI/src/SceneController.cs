@@ -9,9 +9,9 @@ public class SceneController : MonoBehaviour {
     /// returns to it. OnAwake runs only after that.
     /// </summary>
     private void Awake() {
-        if(string.IsNullOrEmpty(Initialize.LanchSceneName))
+        if(string.IsNullOrEmpty(Initialize.LaunchSceneName))
         {
-            Initialize.LanchSceneName = gameObject.scene.name;
+            Initialize.LaunchSceneName = gameObject.scene.name;
             SceneManager.LoadScene("System", LoadSceneMode.Single);
             return;
         }

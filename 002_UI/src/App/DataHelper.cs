@@ -56,16 +56,16 @@ namespace App
         /// </summary>
         private static Dictionary<string, string> GetAttribute(string attribute)
         {
-            var atrributeMap = new Dictionary<string, string>();
+            var attributeMap = new Dictionary<string, string>();
             if (string.IsNullOrEmpty(attribute))
             {
-                return atrributeMap;
+                return attributeMap;
             }
 
             // RemoveEmptyEntries drops the empty piece after the trailing comma that
             // ConvertToAttributeStr writes.
-            var atrributes = attribute.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-            foreach (var atr in atrributes)
+            var attributes = attribute.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            foreach (var atr in attributes)
             {
                 var keys = atr.Split(':');
                 var key = keys[0];
@@ -79,10 +79,10 @@ namespace App
 
                 // Indexer assignment is used so that a duplicate key keeps its last value instead
                 // of throwing.
-                atrributeMap[key] = value;
+                attributeMap[key] = value;
             }
 
-            return atrributeMap;
+            return attributeMap;
         }
 
         /// <summary>
@@ -93,11 +93,11 @@ namespace App
         /// <param name="value">設定値</param>
         public static void AddAttribute(GDEItemData data, string key, string value = "")
         {
-            var atrributeMap = GetAttribute(data);
-            atrributeMap[key] = value;
+            var attributeMap = GetAttribute(data);
+            attributeMap[key] = value;
 
-            var atrributeStr = ConvertToAttributeStr(atrributeMap);
-            data.Attribute = atrributeStr;
+            var attributeStr = ConvertToAttributeStr(attributeMap);
+            data.Attribute = attributeStr;
             // Each call writes the save data immediately, so several attribute changes in a row
             // save several times.
             GDEDataManager.Save();
@@ -111,22 +111,22 @@ namespace App
         /// <param name="value">設定値</param>
         public static void AddAttribute(GDEScreenData data, string key, string value = "")
         {
-            var atrributeMap = GetAttribute(data);
-            atrributeMap[key] = value;
+            var attributeMap = GetAttribute(data);
+            attributeMap[key] = value;
 
-            var atrributeStr = ConvertToAttributeStr(atrributeMap);
-            data.Attribute = atrributeStr;
+            var attributeStr = ConvertToAttributeStr(attributeMap);
+            data.Attribute = attributeStr;
             GDEDataManager.Save();
         }
 
         public static void SetAttribute(GDEScreenData data, string key, string value = "")
         {
-            var atrributeMap = GetAttribute(data);
+            var attributeMap = GetAttribute(data);
 
-            atrributeMap[key] = value;
+            attributeMap[key] = value;
 
-            var atrributeStr = ConvertToAttributeStr(atrributeMap);
-            data.Attribute = atrributeStr;
+            var attributeStr = ConvertToAttributeStr(attributeMap);
+            data.Attribute = attributeStr;
             GDEDataManager.Save();
         }
 
@@ -165,14 +165,14 @@ namespace App
         /// </summary>
         public static string ConvertToAttributeStr(Dictionary<string, string> attribute)
         {
-            var atrributeStr = "";
+            var attributeStr = "";
 
             foreach (var atr in attribute)
             {
-                atrributeStr += atr.Key + ":" + atr.Value + ",";
+                attributeStr += atr.Key + ":" + atr.Value + ",";
             }
 
-            return atrributeStr;
+            return attributeStr;
         }
 
         /// <summary>

@@ -42,10 +42,10 @@ namespace Item
 
         private void OnPickupButton()
         {
-            GDEItemData crumpedMemoItemData = new GDEItemData(CrumpledMemoItemId.ToString());
+            GDEItemData crumpledMemoItemData = new GDEItemData(CrumpledMemoItemId.ToString());
             // The memo is consumed before the replacement items are added, and the folded paper's
             // detail screen opens in place of this one.
-            GlobalEvent.Invoke(MainEvent.GlobalConsumeItem, crumpedMemoItemData);
+            GlobalEvent.Invoke(MainEvent.GlobalConsumeItem, crumpledMemoItemData);
             
             GDEItemData grayHelicopterIcon = new GDEItemData(12802.ToString());
             GlobalEvent.Invoke(MainEvent.GlobalSilentPickupItem, grayHelicopterIcon);

@@ -16,7 +16,7 @@ namespace Item
     public class UIItemDetailPadLock : UIItemDetail
     {
         public const int JouPartItemId = 13401;
-        public const int JouWithoutJobPartItemId = 13302;
+        public const int JouWithoutJouPartItemId = 13302;
 
         [SerializeField] private TextMeshProUGUI _name;
         [SerializeField] private Button _pickUpButton;
@@ -40,7 +40,7 @@ namespace Item
         {
             GlobalEvent.Invoke(MainEvent.GlobalConsumeItem, Data);
             SingletonMonoBehaviour<SoundManager>.I.Se.Play("switch1", 0.4f);
-            var consumePickupData = new GDEItemData(JouWithoutJobPartItemId.ToString());
+            var consumePickupData = new GDEItemData(JouWithoutJouPartItemId.ToString());
             var pickupData = new GDEItemData(JouPartItemId.ToString());
             GlobalEvent.Invoke(MainEvent.GlobalSilentPickupItem, consumePickupData);
             GlobalEvent.Invoke(MainEvent.GlobalSilentPickupItem, pickupData);

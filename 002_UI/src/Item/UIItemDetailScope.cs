@@ -17,7 +17,7 @@ namespace Item
 
         public const string Key_Cut = "Key_Cut";
 
-        public const int ScoreItemId = 10601;
+        public const int ScopeItemId = 10601;
 
         private Tween _messageTween;
 

@@ -15,20 +15,20 @@ namespace Item
         /// <summary>
         /// Focused icons grow by 20% in X and Y; Z stays 1.
         /// </summary>
-        private static readonly Vector3 ForcusIconScale = new Vector3(1.2f, 1.2f, 1f);
+        private static readonly Vector3 FocusIconScale = new Vector3(1.2f, 1.2f, 1f);
 
         public void Setup(GDEItemData data)
         {
             Data = data;
             _icon.sprite = AssetLoader.LoadItemThumbnailIcon(data);
             // Every new setup starts unfocused.
-            SetForcus(false);
+            SetFocus(false);
         }
 
-        public void SetForcus(bool isForcus)
+        public void SetFocus(bool isFocus)
         {
-            _frame.SetActive(isForcus);
-            _icon.rectTransform.localScale = isForcus ? ForcusIconScale : Vector3.one;
+            _frame.SetActive(isFocus);
+            _icon.rectTransform.localScale = isFocus ? FocusIconScale : Vector3.one;
         }
     }
 }

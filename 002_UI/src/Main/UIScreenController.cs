@@ -314,7 +314,7 @@ namespace Main
 		/// </summary>
 		private void ShowItemList()
 		{
-			_uiItemListContainer.SetVisble(true);
+			_uiItemListContainer.SetVisible(true);
 		}
 
 		/// <summary>
@@ -322,7 +322,7 @@ namespace Main
 		/// </summary>
 		private void HideItemList()
 		{
-			_uiItemListContainer.SetVisble(false);
+			_uiItemListContainer.SetVisible(false);
 		}
 
 		/// <summary>
@@ -330,8 +330,8 @@ namespace Main
 		/// </summary>
 		private void ShowUI()
 		{
-			_uiMainContainer.SetVisble(true);
-			_uiItemListContainer.SetVisble(true);
+			_uiMainContainer.SetVisible(true);
+			_uiItemListContainer.SetVisible(true);
 			_uiScreenContainer.SetArrowVisible(true);
 		}
 
@@ -340,8 +340,8 @@ namespace Main
 		/// </summary>
 		private void HideUI()
 		{
-			_uiMainContainer.SetVisble(false);
-			_uiItemListContainer.SetVisble(false);
+			_uiMainContainer.SetVisible(false);
+			_uiItemListContainer.SetVisible(false);
 			_uiScreenContainer.SetArrowVisible(false);
 		}
 		
@@ -350,8 +350,8 @@ namespace Main
 		/// </summary>
 		private void ShowMainMenuUI()
 		{
-			_uiMainContainer.SetVisble(true);
-			_uiItemListContainer.SetVisble(true);
+			_uiMainContainer.SetVisible(true);
+			_uiItemListContainer.SetVisible(true);
 		}
 		
 		/// <summary>
@@ -359,8 +359,8 @@ namespace Main
 		/// </summary>
 		private void HideMainMenuUI()
 		{
-			_uiMainContainer.SetVisble(false);
-			_uiItemListContainer.SetVisble(false);
+			_uiMainContainer.SetVisible(false);
+			_uiItemListContainer.SetVisible(false);
 		}
 
 		/// <summary>

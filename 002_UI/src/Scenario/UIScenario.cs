@@ -34,7 +34,7 @@ namespace Scenario
         public void Initialize()
         {
             State = ScenarioState.Initialized;
-            _triggerd = false;
+            _triggered = false;
             gameObject.SetActive(false);
         }
 
@@ -73,9 +73,9 @@ namespace Scenario
                 eventHandler.OnReady();
             }
 
-            // _triggerd is cleared only by Initialize, so a second Play without Initialize passes
+            // _triggered is cleared only by Initialize, so a second Play without Initialize passes
             // straight through this wait.
-            yield return new WaitUntil(() => _triggerd);
+            yield return new WaitUntil(() => _triggered);
 
             if (_closeTransition != null)
             {
@@ -93,7 +93,7 @@ namespace Scenario
         /// </summary>
         public void Trigger(object arg = null)
         {
-            _triggerd = true;
+            _triggered = true;
         }
         
         /// <summary>
@@ -120,7 +120,7 @@ namespace Scenario
             gameObject.SetActive(visible);
         }
         
-        protected bool _triggerd;
+        protected bool _triggered;
         private UITransition _openTransition;
         private UITransition _closeTransition;
         private bool _isOpened;

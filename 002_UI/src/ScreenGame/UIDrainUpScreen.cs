@@ -19,10 +19,10 @@ namespace ScreenGame
 
 	    protected override void OnStart()
 	    {
-		    _button.onClick.AddListener(OnBUtton);
+		    _button.onClick.AddListener(OnButton);
 	    }
 
-	    private void OnBUtton()
+	    private void OnButton()
 	    {
 		    if (Main.MainController.EquipItemId == NeedItemId)
 		    {

@@ -16,7 +16,7 @@ namespace ScreenGame
         public const string Key_SetChainLock = "Key_SetChainLock";
         public const string Key_SawChain = "Key_SawChain";
 
-        public static readonly string[] Key_LoosenScrsews =
+        public static readonly string[] Key_LoosenScrews =
         {
             "LoosenScrew0",
             "LoosenScrew1",
@@ -62,7 +62,7 @@ namespace ScreenGame
 	        var screen = new GDEScreenData(Data.Id.ToString());
 	        // The panel can be taken only once all four screws are loosened on this screen's saved
 	        // data, and only once per item.
-	        if (Key_LoosenScrsews.All(value => screen.HasFlag(value)))
+	        if (Key_LoosenScrews.All(value => screen.HasFlag(value)))
 	        {
 		        var item = new GDEItemData(PanelItemId.ToString());
 		        if (!item.IsPicked)

@@ -9,7 +9,7 @@ using Main;
 namespace ScreenGame
 {
     /// <summary>
-    /// Hole screen on 2F where the iron bar is inserted. UIElevatorScreen.IsSetIconBar reads its
+    /// Hole screen on 2F where the iron bar is inserted. UIElevatorScreen.IsSetIronBar reads its
     /// flag to decide whether the car stops midway.
     /// </summary>
     public class UIElevator2FHoleScreen : UIScreen
@@ -17,7 +17,7 @@ namespace ScreenGame
         public const int ScreenId = 20110;
 
         public const string Key_SetIronBar = "Key_SetIronBar";
-        public const int IconBarItemId = 12301;
+        public const int IronBarItemId = 12301;
         public const int HariItemId = 11001;
 
         private const int StateOpenedHole = 1;
@@ -43,16 +43,16 @@ namespace ScreenGame
                     StateChangeRequest(StateOpenedHole);
                 }
             }
-            _setIronBarButton.onClick.AddListener(OnSetIconBarButton);
-            _pickupIconBarButton.onClick.AddListener(OnPickupIconBarButton);
+            _setIronBarButton.onClick.AddListener(OnSetIronBarButton);
+            _pickupIconBarButton.onClick.AddListener(OnPickupIronBarButton);
         }
 
-        private void OnSetIconBarButton()
+        private void OnSetIronBarButton()
         {
-            if (MainController.EquipItemId == IconBarItemId)
+            if (MainController.EquipItemId == IronBarItemId)
             {
                 SingletonMonoBehaviour<SoundManager>.I.Se.Play("ironbar_sasu", 0.4f);
-                var data = new GDEItemData($"{IconBarItemId}");
+                var data = new GDEItemData($"{IronBarItemId}");
                 GlobalEvent.Invoke(MainEvent.GlobalConsumeItem, data);
                 GlobalEvent.Invoke(MainEvent.GlobalCloseItemList);
                 // The flag is set before the state change so the elevator screen treats the bar as
@@ -62,12 +62,12 @@ namespace ScreenGame
             }
         }
 
-        private void OnPickupIconBarButton()
+        private void OnPickupIronBarButton()
         {
             SingletonMonoBehaviour<SoundManager>.I.Se.Play("ironbar_sasu", 0.4f);
             // Clearing the flag means the next ride from 2F goes all the way to 1F again.
             Data.RemoveAttribute(Key_SetIronBar);
-            var data = new GDEItemData($"{IconBarItemId}");
+            var data = new GDEItemData($"{IronBarItemId}");
             // Gives one bar back to the inventory and saves at once, so the pickup is stored right
             // away.
             data.Count += 1;

@@ -18,7 +18,7 @@ namespace ScreenGame
     public class UIElevatorMiddleKeyBoxScreen : UIScreen
     {
         public const int ScreenId = 10416;
-        public static readonly string[] Key_LoosenScrsews = { "Key_Screw1", "Key_Screw2" };
+        public static readonly string[] Key_LoosenScrews = { "Key_Screw1", "Key_Screw2" };
         public const int NeedCoinItemId = 12601;
 
         private const int StateEnabledPickup = 1;
@@ -44,7 +44,7 @@ namespace ScreenGame
                 });
             }
             // Restores the pickup state on revisit when both screws were already loosened.
-            if (Key_LoosenScrsews.All(value => Data.HasAttributeKey(value)))
+            if (Key_LoosenScrews.All(value => Data.HasAttributeKey(value)))
             {
                 StateChangeRequest(StateEnabledPickup);
             }
@@ -68,7 +68,7 @@ namespace ScreenGame
                 return;
             }
             // Each screw is loosened at most once, so tapping a loosened screw costs no coin.
-            if (Data.HasFlag(Key_LoosenScrsews[index]))
+            if (Data.HasFlag(Key_LoosenScrews[index]))
             {
                 return;
             }
@@ -78,7 +78,7 @@ namespace ScreenGame
                 var data = new GDEItemData($"{NeedCoinItemId}");
                 GlobalEvent.Invoke(MainEvent.GlobalConsumeItem, data);
             }
-            Data.SetFlag(Key_LoosenScrsews[index]);
+            Data.SetFlag(Key_LoosenScrews[index]);
             SingletonMonoBehaviour<SoundManager>.I.Se.Play("351407__newagesoup__hinge-squeaka", 0.4f);
             var button = _screws[index];
             var s = DOTween.Sequence();
@@ -90,7 +90,7 @@ namespace ScreenGame
             // has dropped.
             s.AppendCallback(() =>
             {
-                if (Key_LoosenScrsews.All(value => Data.HasAttributeKey(value)))
+                if (Key_LoosenScrews.All(value => Data.HasAttributeKey(value)))
                 {
                     StateChangeRequest(StateEnabledPickup);
                 }

@@ -109,7 +109,7 @@ namespace ScreenGame
             // are wired at once.
             if (_floor == ElevatorFloor.Middle || prevScreen == null)
             {
-                SetupCalblack();
+                SetupCallback();
                 yield break;
             }
 
@@ -138,7 +138,7 @@ namespace ScreenGame
             doorOpen.SetActiveImage(preDoorOpenActive);
             doorClose.SetActiveImage(preDoorCloseActive);
             // Callbacks are wired only after the fade, so taps during it do nothing.
-            SetupCalblack();
+            SetupCallback();
         }
 
         public override void Exit(UIScreen nextScreen)
@@ -148,7 +148,7 @@ namespace ScreenGame
             SingletonMonoBehaviour<UIScreenManager>.I.ClearScreenIdStack();
         }
 
-        private void SetupCalblack()
+        private void SetupCallback()
         {
             _evButton.onClick.AddListener(OnEvButton);
             _1FDoorOpen.OnClick += On1FDoorOpen;
@@ -200,7 +200,7 @@ namespace ScreenGame
             yield return _lever.DOAnchorPosY(_leverUpY, _leverDuration).WaitForCompletion();
             SingletonMonoBehaviour<UIScreenManager>.I.ShowNotification(message);
             _evProcess = null;
-            SetupCalblack();
+            SetupCallback();
         }
 
         private IEnumerator EvProcess()
@@ -224,7 +224,7 @@ namespace ScreenGame
             s.Append(_elevetorFrame.DOAnchorPos(new Vector2(10, -10), 1.5f));
             s.Append(_elevetorFrame.DOAnchorPos(new Vector2(0, 0), 1.5f));
             // Read once before moving. The bar only matters when leaving 2F.
-            var isSetIconBar = IsSetIconBar();
+            var isSetIronBar = IsSetIronBar();
             var isForceStop = false;
             var se = "";
             var afterPositionY = 0f;
@@ -234,7 +234,7 @@ namespace ScreenGame
             // to F1.
             if (_floor == ElevatorFloor.F2)
             {
-                if (isSetIconBar)
+                if (isSetIronBar)
                 {
                     se = MoveShortSe;
                     afterPositionY = _middlePositionY;
@@ -307,7 +307,7 @@ namespace ScreenGame
                 Data.SetFlag(Key_HasEleventMiddleExperienced);
             }
             _evProcess = null;
-            SetupCalblack();
+            SetupCallback();
         }
 
         public static bool Is2F()
@@ -325,7 +325,7 @@ namespace ScreenGame
             return new GDEScreenData($"{ScreenId}").GetAttributeIntValue(Key_Floor, 0) == 2;
         }
 
-        public static bool IsSetIconBar()
+        public static bool IsSetIronBar()
         {
             return new GDEScreenData($"{UIElevator2FHoleScreen.ScreenId}").HasFlag(UIElevator2FHoleScreen.Key_SetIronBar);
         }

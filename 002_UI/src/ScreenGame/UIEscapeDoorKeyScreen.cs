@@ -101,7 +101,7 @@ namespace ScreenGame {
         /// Fades an image in from 0 to 1 after a delay. The image is only activated when the tween
         /// actually starts, so it stays hidden during the delay.
         /// </summary>
-        private Tween DropAnimImpl(Image image, float delay, float duration, System.Action onStart = null, System.Action onComplate = null) {
+        private Tween DropAnimImpl(Image image, float delay, float duration, System.Action onStart = null, System.Action onComplete = null) {
             return image
                 .DOFade(1f, duration)
                 .From(0f)
@@ -111,7 +111,7 @@ namespace ScreenGame {
                     onStart?.Invoke();
                 })
                 .OnComplete(() => {
-                    onComplate?.Invoke();
+                    onComplete?.Invoke();
                 })
                 ;
         }

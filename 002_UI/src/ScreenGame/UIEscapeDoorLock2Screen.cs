@@ -33,7 +33,7 @@ namespace ScreenGame {
                 // State 1 is the openable padlock. The unlock handler is only registered here, so
                 // the button does nothing while the switch lock is still unsolved.
                 StateChangeRequest(1, true);
-                _unlockButton.onClick.AddListener(OnUnLockButon);
+                _unlockButton.onClick.AddListener(OnUnlockButton);
             }
             else {
                 StateChangeRequest(0, true);
@@ -42,7 +42,7 @@ namespace ScreenGame {
             _backButton.onClick.AddListener(OnBackButton);
         }
 
-        private void OnUnLockButon() {
+        private void OnUnlockButton() {
             if (null != _unlockProcess) {
                 return;
             }

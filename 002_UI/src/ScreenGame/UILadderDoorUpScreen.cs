@@ -35,7 +35,7 @@ namespace ScreenGame
         /// </summary>
         protected override void OnStart()
         {
-            _screwButton.onClick.AddListener(OnSnowButton);
+            _screwButton.onClick.AddListener(OnScrewButton);
             _unlockButton.onClick.AddListener(OnUnlockButton);
 
             if (Data.HasFlag(Key_Unlock))
@@ -51,7 +51,7 @@ namespace ScreenGame
         /// <summary>
         /// Ignored while the screw animation runs, and does nothing unless the driver is equipped.
         /// </summary>
-        void OnSnowButton()
+        void OnScrewButton()
         {
             if (_LoosenScrewProcess != null) return;
 

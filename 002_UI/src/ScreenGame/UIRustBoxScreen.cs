@@ -19,7 +19,7 @@ namespace ScreenGame
     {
         public const int ScreenId = 20220;
         public const int NeedItemid = 11801;
-        public static readonly string[] Key_LoosenScrsews = { "LoosenScrew0", "LoosenScrew1", "LoosenScrew2", "LoosenScrew3" };
+        public static readonly string[] Key_LoosenScrews = { "LoosenScrew0", "LoosenScrew1", "LoosenScrew2", "LoosenScrew3" };
 
         [SerializeField] private Button _openButton;
         [SerializeField] private Button[] _screws;
@@ -58,7 +58,7 @@ namespace ScreenGame
                 return;
             // The screw buttons and the key array share indices; more buttons than keys would
             // throw here.
-            var key = Key_LoosenScrsews[index];
+            var key = Key_LoosenScrews[index];
             if (Data.HasFlag(key))
                 return;
 
@@ -82,7 +82,7 @@ namespace ScreenGame
 
         void OnOpenButton()
         {
-            if (Key_LoosenScrsews.All(key => Data.HasFlag(key)))
+            if (Key_LoosenScrews.All(key => Data.HasFlag(key)))
             {
                 SoundManager.I.Se.Play("150817_001_1e_open", 0.4f);
                 StateChangeRequest(1);

@@ -145,9 +145,9 @@ namespace ScreenGame
             StateChangeRequest(_preState, false);
         }
 
-        protected void StateChangeRequest(int newState, bool udpatePreState = true)
+        protected void StateChangeRequest(int newState, bool updatePreState = true)
         {
-            if (udpatePreState)
+            if (updatePreState)
             {
                 // Records the state being left so StateBackRequest can return to it.
                 _preState = _state;

@@ -335,9 +335,9 @@ namespace ScreenGame
 		/// スクリーンプレハブのロード
 		/// </summary>
 		/// <param name="assetPath"></param>
-		/// <param name="OnComplate"></param>
+		/// <param name="OnComplete"></param>
 		/// <returns></returns>
-		private IEnumerator LoadScreenPrefab(string assetPath, System.Action<UIScreen> OnComplate)
+		private IEnumerator LoadScreenPrefab(string assetPath, System.Action<UIScreen> OnComplete)
 		{
 			UIScreen screenPrefab = null;
 			if (!_cache.TryGetValue(assetPath, out screenPrefab))
@@ -352,7 +352,7 @@ namespace ScreenGame
 				}
 			}
 
-			OnComplate?.Invoke(screenPrefab);
+			OnComplete?.Invoke(screenPrefab);
 		}
 
 		/// <summary>

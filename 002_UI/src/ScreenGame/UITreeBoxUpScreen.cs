@@ -105,7 +105,7 @@ namespace ScreenGame
                 int index = i;
                 _lock2Switchs[index].onClick.AddListener(() =>
                 {
-                    OnLcok2Switch(index);
+                    OnLock2Switch(index);
                 });
             }
             
@@ -176,7 +176,7 @@ namespace ScreenGame
             }
         }
 
-        private void OnLcok2Switch(int index)
+        private void OnLock2Switch(int index)
         {
             // One slider move at a time; presses during a move are dropped.
             if (_lock2MoveProcess != null) return;

@@ -66,9 +66,9 @@ namespace UI
 
 
 		// ---------------------------------------------------------
-		public void SetNumber(int nubmer)
+		public void SetNumber(int number)
 		{
-			this.Number = nubmer;
+			this.Number = number;
 			this.UpdateUI();
 		}
 	}

@@ -356,12 +356,12 @@ namespace Logics.Hint
                 {
                     83,
                     new HintCondition_ScreenFlaged(20220,
-                        ScreenGame.UIRustBoxScreen.Key_LoosenScrsews, false)
+                        ScreenGame.UIRustBoxScreen.Key_LoosenScrews, false)
                 },
                 {
                     84,
                     new HintCondition_ScreenFlaged(20220,
-                        ScreenGame.UIRustBoxScreen.Key_LoosenScrsews, true)
+                        ScreenGame.UIRustBoxScreen.Key_LoosenScrews, true)
                 },
                 {
                     85,

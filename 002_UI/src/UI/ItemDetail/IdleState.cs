@@ -20,8 +20,8 @@ namespace UI.ItemDetail
 			GlobalEvent.Register( MainEvent.GlobalHideItemDetailUI, HideUI );
 			GlobalEvent.Register( MainEvent.GlobalShowMask, ShowMask );
 			GlobalEvent.Register( MainEvent.GlobalHideMask, HideMask );
-			Owner.OnChangeRequest += Intialize;
-			Intialize();
+			Owner.OnChangeRequest += Initialize;
+			Initialize();
 		}
 
 		protected override void OnFinish()
@@ -32,13 +32,13 @@ namespace UI.ItemDetail
 			GlobalEvent.UnRegister( MainEvent.GlobalHideItemDetailUI, HideUI );
 			GlobalEvent.UnRegister( MainEvent.GlobalShowMask, ShowMask );
 			GlobalEvent.UnRegister( MainEvent.GlobalHideMask, HideMask );
-			Owner.OnChangeRequest -= Intialize;
+			Owner.OnChangeRequest -= Initialize;
 		}
 
 		/// <summary>
 		/// Clears old content, then instantiates the prefab for the current Data.
 		/// </summary>
-		private void Intialize()
+		private void Initialize()
 		{
 			foreach ( Transform item in Owner.ItemParent )
 			{

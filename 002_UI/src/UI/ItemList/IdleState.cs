@@ -54,7 +54,7 @@ namespace UI.ItemList
 			GlobalEvent.Register<object>( MainEvent.GlobalPickupItem, OnPickupItem );
 			GlobalEvent.Register<object>( MainEvent.GlobalSilentPickupItem, OnPickupItem );
 			GlobalEvent.Register<object>( MainEvent.GlobalGrantItem, OnGrantItem );
-			GlobalEvent.Register<object>( MainEvent.GlobalConsumeItem, CunsomeItem );
+			GlobalEvent.Register<object>( MainEvent.GlobalConsumeItem, ConsumeItem );
 			GlobalEvent.Register<object>( MainEvent.GlobalForceOpenItemDetailUI, ForceOpenItemDetail );
 			GlobalEvent.Register( MainEvent.GlobalCloseItemDetailUI, CloseItemDetail );
 			// Finalize may come without OnFinish, so the same cleanup is hooked here too.
@@ -72,7 +72,7 @@ namespace UI.ItemList
 			GlobalEvent.UnRegister( MainEvent.GlobalPickupItem, OnPickupItem );
 			GlobalEvent.UnRegister( MainEvent.GlobalSilentPickupItem, OnPickupItem );
 			GlobalEvent.UnRegister( MainEvent.GlobalGrantItem, OnGrantItem );
-			GlobalEvent.UnRegister( MainEvent.GlobalConsumeItem, CunsomeItem );
+			GlobalEvent.UnRegister( MainEvent.GlobalConsumeItem, ConsumeItem );
 			GlobalEvent.UnRegister( MainEvent.GlobalForceOpenItemDetailUI, ForceOpenItemDetail );
 			GlobalEvent.UnRegister( MainEvent.GlobalCloseItemDetailUI, CloseItemDetail );
 			Owner.OnFinalizeEvent -= OnFinalize;
@@ -157,13 +157,13 @@ namespace UI.ItemList
 			// A different item was clicked: move focus and equip it.
 			if ( _preClickItem != null )
 			{
-				_preClickItem.SetForcus( false );
+				_preClickItem.SetFocus( false );
 			}
 
 			SingletonMonoBehaviour<SoundManager>.I.Se.Play( "item_select1411",0.4f, false);
 
 			_preClickItem = uiItem;
-			_preClickItem.SetForcus( true );
+			_preClickItem.SetFocus( true );
 			MainController.EquipItemId = _preClickItem.Data.Id;
 		}
 
@@ -189,12 +189,12 @@ namespace UI.ItemList
 
 			if ( _preClickItem != null )
 			{
-				_preClickItem.SetForcus( false );
+				_preClickItem.SetFocus( false );
 			}
 
 			// First throws if no thumbnail has this Id.
 			_preClickItem = _uiItems.First( uiItem => uiItem.Data.Id == data.Id );
-			_preClickItem.SetForcus( true );
+			_preClickItem.SetFocus( true );
 			MainController.EquipItemId = data.Id;
 		}
 
@@ -229,7 +229,7 @@ namespace UI.ItemList
 		/// <summary>
 		/// Accepts either an item Id as int or an item data object.
 		/// </summary>
-		private void CunsomeItem( object arg )
+		private void ConsumeItem( object arg )
 		{
 			GameDataEditor.GDEItemData item;
 

@@ -44,18 +44,18 @@ namespace UI.ItemList
 			}
 		}
 
-		public void SetVisble( bool visible )
+		public void SetVisible( bool visible )
 		{
-			var canvasGrouop = GetComponent<CanvasGroup>();
+			var canvasGroup = GetComponent<CanvasGroup>();
 			if ( visible )
 			{
-				canvasGrouop.alpha = 1;
-				canvasGrouop.blocksRaycasts = true;
+				canvasGroup.alpha = 1;
+				canvasGroup.blocksRaycasts = true;
 			}
 			else
 			{
-				canvasGrouop.alpha = 0;
-				canvasGrouop.blocksRaycasts = false;
+				canvasGroup.alpha = 0;
+				canvasGroup.blocksRaycasts = false;
 			}
 		}
 

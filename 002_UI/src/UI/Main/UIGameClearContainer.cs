@@ -146,7 +146,7 @@ namespace UI.Main
 
         private void OnTwitterButton()
         {
-            ShereUtility.ShereTwitter();
+            ShareUtility.ShareTwitter();
         }
     }
 }

@@ -9,7 +9,7 @@ namespace UI.Main
         /// The object stays active and only alpha and raycasts change, so its state keeps running
         /// while hidden.
         /// </summary>
-        public void SetVisble(bool visible)
+        public void SetVisible(bool visible)
         {
             CanvasGroup can = GetComponent<CanvasGroup>();
             if (visible)

@@ -26,7 +26,7 @@ namespace UI.Option
 			// Wire buttons before refreshing labels and toggles from saved user data.
 			this.SetupCallback();
 
-			this.updataCount();
+			this.UpdateCount();
 			var user = App.DataHelper.GetUser();
 			this.Owner.BgmToggle.SetActiveImage(user.EnableBgm);
 			this.Owner.SeToggle.SetActiveImage(user.EnableSe);
@@ -117,7 +117,7 @@ namespace UI.Option
 		{
 		}
 
-		private void updataCount()
+		private void UpdateCount()
 		{
 			// PlayerPrefs.GetInt returns 0 when the key is absent, so a new install starts at 0 /
 			// 5.
@@ -173,7 +173,7 @@ namespace UI.Option
 				{
 					var newCount = PlayerPrefs.GetInt("WelletecAd")+1;
 					PlayerPrefs.SetInt("WelletecAd", newCount);
-					this.updataCount();
+					this.UpdateCount();
 
 				}, () =>
 				{

@@ -5,7 +5,7 @@ namespace UI.Title
 	/// <summary>
 	/// Shared base tying title states to their manager and container.
 	/// </summary>
-	public class BaseState : State<UITitleStateMangger, UITitleContainer>
+	public class BaseState : State<UITitleStateManager, UITitleContainer>
 	{
 	}
 }

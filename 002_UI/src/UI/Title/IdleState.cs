@@ -22,7 +22,7 @@ namespace UI.Title
 		// ---------------------------------------------------------
 		protected override void OnFinish()
 		{
-			this.ResetCalblack();
+			this.ResetCallback();
 		}
 
 
@@ -30,7 +30,7 @@ namespace UI.Title
 		private void SetupCallback()
 		{
 			// Handlers are keyed by global event names, so each Register needs a matching
-			// UnRegister in ResetCalblack.
+			// UnRegister in ResetCallback.
 			GlobalEvent.Register("ContinueButton",	this.OnContinueButton);
 			GlobalEvent.Register("StartButton",		this.OnStartButton);
 			GlobalEvent.Register("OptionButton",	this.OnOptionButton);
@@ -41,7 +41,7 @@ namespace UI.Title
 
 
 		// ---------------------------------------------------------
-		private void ResetCalblack()
+		private void ResetCallback()
 		{
 			GlobalEvent.UnRegister("ContinueButton",	this.OnContinueButton);
 			GlobalEvent.UnRegister("StartButton",	this.OnStartButton);
@@ -65,7 +65,7 @@ namespace UI.Title
 		{
 			Debug.Log("111111111111111111112121212");
 			// Unhook first so a second tap cannot fire Next again.
-			this.ResetCalblack();
+			this.ResetCallback();
 			Debug.Log(App.DataHelper.GetUser().HasSaveData);
 			// Both branches start from the beginning, so existing save data is not consulted here.
 			if (App.DataHelper.GetUser().HasSaveData)
@@ -96,7 +96,7 @@ namespace UI.Title
 
 		private void OnTwitterButton()
 		{
-			ShereUtility.ShereTwitter();
+			ShareUtility.ShareTwitter();
 		}
 
 		private void OnBBSButton()

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace UI.Title
 {
-	public class UITitleContainer : UIStateContainer<UITitleStateMangger, UITitleContainer>
+	public class UITitleContainer : UIStateContainer<UITitleStateManager, UITitleContainer>
 	{
 		/// <summary>
 		/// Read by the title flow after the container closes to decide between a new game and

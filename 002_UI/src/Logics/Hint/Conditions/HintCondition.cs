@@ -11,7 +11,7 @@ namespace Logics.Hint.Conditions
         /// </summary>
         protected bool? Result { get; private set; }
 
-        protected abstract bool CalclateImpl(HintParam param);
+        protected abstract bool CalculateImpl(HintParam param);
 
         public void Reset()
         {
@@ -24,7 +24,7 @@ namespace Logics.Hint.Conditions
             {
                 // Computed only on the first check after a reset; later calls return the stored
                 // value even if the data has changed since.
-                this.Result = this.CalclateImpl(param);
+                this.Result = this.CalculateImpl(param);
             }
 
             return this.Result.Value;

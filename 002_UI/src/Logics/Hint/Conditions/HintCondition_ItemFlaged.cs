@@ -19,7 +19,7 @@ namespace Logics.Hint.Conditions
             this._reverse = reverse;
         }
 
-        protected override bool CalclateImpl(HintParam param)
+        protected override bool CalculateImpl(HintParam param)
         {
             var item = param.GetItemData(this._itemId);
             // With reverse set, the condition holds when the key is absent.

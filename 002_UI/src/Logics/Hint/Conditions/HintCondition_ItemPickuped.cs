@@ -24,7 +24,7 @@ namespace Logics.Hint.Conditions
             this._reverse = reverse;
         }
 
-        protected override bool CalclateImpl(HintParam param)
+        protected override bool CalculateImpl(HintParam param)
         {
             GDEItemData item;
             // A single id takes priority. The array form is used only when the int constructor was

@@ -27,7 +27,7 @@ namespace Logics.Hint.Conditions
             this._reverse = reverse;
         }
 
-        protected override bool CalclateImpl(HintParam param)
+        protected override bool CalculateImpl(HintParam param)
         {
             var screen = param.GetScreenData(this._screenId);
             // A null or empty single flag selects the array form, so the string constructor with

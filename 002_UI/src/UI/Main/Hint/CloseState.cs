@@ -13,14 +13,14 @@ namespace UI.Main.Hint
 
         protected override void OnFinish()
         {
-            ResetCalblack();
+            ResetCallback();
         }
 
         private void SetupCallback()
         {
         }
 
-        private void ResetCalblack()
+        private void ResetCallback()
         {
         }
     }

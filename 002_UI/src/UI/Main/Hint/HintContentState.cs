@@ -22,7 +22,7 @@ namespace UI.Main.Hint
 
         protected override void OnFinish()
         {
-            ResetCalblack();
+            ResetCallback();
         }
 
         private void SetupCallback()
@@ -32,7 +32,7 @@ namespace UI.Main.Hint
             Owner.UIHintContent.OnGetAnswerButton += OnGetAnswerButton;
         }
 
-        private void ResetCalblack()
+        private void ResetCallback()
         {
             Owner.UIHintContent.OnClose -= OnClose;
             Owner.UIHintContent.OnBack -= OnBack;

@@ -19,7 +19,7 @@ namespace UI.Main.Hint
         /// </summary>
         protected override void OnFinish()
         {
-            ResetCalblack();
+            ResetCallback();
         }
 
         private void SetupCallback()
@@ -28,7 +28,7 @@ namespace UI.Main.Hint
             Owner.UIHintSelect.OnSelect += OnSelect;
         }
 
-        private void ResetCalblack()
+        private void ResetCallback()
         {
             Owner.UIHintSelect.OnClose -= OnClose;
             Owner.UIHintSelect.OnSelect -= OnSelect;

@@ -6,7 +6,7 @@ using GameDataEditor;
 
 namespace UI.Main.Hint
 {
-    public class UIHintContainer : UIStateContainer<UIHintStateMangger, UIHintContainer>
+    public class UIHintContainer : UIStateContainer<UIHintStateManager, UIHintContainer>
     {
         [SerializeField]
         private UIHintSelect _uiHintSelect = null;

@@ -6,7 +6,7 @@ namespace UI.Main.Hint
     /// Select leads to content or unlock, or to close. Content goes back to select or to close.
     /// Unlock leads to content or back to select.
     /// </summary>
-    public class UIHintStateMangger : StateMachine<UIHintStateMangger, UIHintContainer>
+    public class UIHintStateManager : StateMachine<UIHintStateManager, UIHintContainer>
     {
         public override void SetupState()
         {
@@ -26,7 +26,7 @@ namespace UI.Main.Hint
         }
     }
 
-    public class BaseState : State<UIHintStateMangger, UIHintContainer>
+    public class BaseState : State<UIHintStateManager, UIHintContainer>
     {
     }
 }

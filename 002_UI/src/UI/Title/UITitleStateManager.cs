@@ -2,7 +2,7 @@ using Garrotra.Logics;
 
 namespace UI.Title
 {
-	public class UITitleStateMangger : StateMachine<UITitleStateMangger, UITitleContainer>
+	public class UITitleStateManager : StateMachine<UITitleStateManager, UITitleContainer>
 	{
 		/// <summary>
 		/// The option state returns to idle; idle can also move to close, which ends the title

@@ -1,11 +1,11 @@
 using UnityEngine;
 
-public static class ShereUtility {
+public static class ShareUtility {
 
     /// <summary>
     /// Shares the localised text with the Play Store listing link on every platform.
     /// </summary>
-    public static void ShereTwitter() {
+    public static void ShareTwitter() {
         string url = "";
         string text = TextStringHelper.Get("text_twitter");
         url = "https://play.google.com/store/apps/details?id=com.zaldara.rime";
