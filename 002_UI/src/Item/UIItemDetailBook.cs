@@ -235,8 +235,8 @@ namespace Item
             var isMatch = true;
             for (var i = 0; i < this._alphabetGroups.Length; i++)
             {
-                var pair = this._alphabetGroups[i];
-                if (pair.Number != Answer[i])
+                var alphabetGroup = this._alphabetGroups[i];
+                if (alphabetGroup.Number != Answer[i])
                 {
                     isMatch = false;
                     break;

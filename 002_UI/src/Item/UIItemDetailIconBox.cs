@@ -203,16 +203,16 @@ namespace Item
 
         private void OnBrushPickupButton()
         {
-            var key = new GDEItemData(13001.ToString());
+            var brush = new GDEItemData(13001.ToString());
             // The pickup only works while the item is not yet picked; the box is consumed and the
-            // key's detail screen opens in its place.
-            if (!key.IsPicked)
+            // brush's detail screen opens in its place.
+            if (!brush.IsPicked)
             {
                 var iconBoxItem = new GDEItemData(ItemId.ToString());
                 GlobalEvent.Invoke(MainEvent.GlobalConsumeItem, iconBoxItem);
                 
-                GlobalEvent.Invoke(MainEvent.GlobalSilentPickupItem, key);
-                GlobalEvent.Invoke(MainEvent.GlobalForceOpenItemDetailUI, key);
+                GlobalEvent.Invoke(MainEvent.GlobalSilentPickupItem, brush);
+                GlobalEvent.Invoke(MainEvent.GlobalForceOpenItemDetailUI, brush);
                 
                 SingletonMonoBehaviour<SoundManager>.I.Se.Play("ItemPickup");
                 Destroy(this.gameObject);

@@ -61,13 +61,13 @@ namespace Item
         /// </summary>
         private void OnItemPickButton()
         {
-            var key13601Item = new GDEItemData("13601");
-            if (!key13601Item.IsPicked)
+            var pageItem = new GDEItemData("13601");
+            if (!pageItem.IsPicked)
             {
                 SingletonMonoBehaviour<SoundManager>.I.Se.Play("pages", 0.4f);
                 GlobalEvent.Invoke(MainEvent.GlobalConsumeItem, Data);
-                GlobalEvent.Invoke(MainEvent.GlobalSilentPickupItem, key13601Item);
-                GlobalEvent.Invoke(MainEvent.GlobalForceOpenItemDetailUI, key13601Item);
+                GlobalEvent.Invoke(MainEvent.GlobalSilentPickupItem, pageItem);
+                GlobalEvent.Invoke(MainEvent.GlobalForceOpenItemDetailUI, pageItem);
             }
         }
     }

@@ -21,8 +21,8 @@ namespace Operation
             // the lookup.
             if (_screenId == 0)
             {
-                var u = GetComponentInParent<UIScreen>();
-                _screenId = u.Data.Id;
+                var uiScreen = GetComponentInParent<UIScreen>();
+                _screenId = uiScreen.Data.Id;
             }
             // Only the presence of the flag key matters, not its value.
             var isVisible = App.DataHelper.HasAttributeKey(_screenId, _flag);

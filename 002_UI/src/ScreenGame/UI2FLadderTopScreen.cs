@@ -18,12 +18,12 @@ namespace ScreenGame {
         /// gives state 1, otherwise the default state stays.
         /// </summary>
         protected override void OnStart() {
-            var screen2 = new GameDataEditor.GDEScreenData(10334.ToString());
-            var screen3 = new GameDataEditor.GDEScreenData(10335.ToString());
+            var ladderDoorScreen = new GameDataEditor.GDEScreenData(10334.ToString());
+            var ladderDoorUpScreen = new GameDataEditor.GDEScreenData(10335.ToString());
 
-            if (screen2.HasFlag("Key_Unlock")){
+            if (ladderDoorScreen.HasFlag("Key_Unlock")){
                 this.StateChangeRequest(3, true);
-            } else if (screen3.HasFlag("Key_Unlock")) {
+            } else if (ladderDoorUpScreen.HasFlag("Key_Unlock")) {
                 this.StateChangeRequest(1, true);
             }
 

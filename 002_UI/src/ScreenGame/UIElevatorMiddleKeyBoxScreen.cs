@@ -81,22 +81,22 @@ namespace ScreenGame
             Data.SetFlag(Key_LoosenScrews[index]);
             SingletonMonoBehaviour<SoundManager>.I.Se.Play("351407__newagesoup__hinge-squeaka", 0.4f);
             var button = _screws[index];
-            var s = DOTween.Sequence();
+            var sequence = DOTween.Sequence();
             // A relative 360° turn looped twice gives two full spins, 1 second in all.
-            s.Append(button.transform.DOLocalRotate(new Vector3(0, 0, 360), 0.5f, RotateMode.FastBeyond360).SetRelative().SetLoops(2));
+            sequence.Append(button.transform.DOLocalRotate(new Vector3(0, 0, 360), 0.5f, RotateMode.FastBeyond360).SetRelative().SetLoops(2));
             // SetSpeedBased has no effect on a tween inside a Sequence, so the 0.5 is a duration.
-            s.Append(button.transform.DOLocalMoveY(-350, 0.5f).SetSpeedBased());
+            sequence.Append(button.transform.DOLocalMoveY(-350, 0.5f).SetSpeedBased());
             // The check runs after both animations, so pickup switches on only once the last screw
             // has dropped.
-            s.AppendCallback(() =>
+            sequence.AppendCallback(() =>
             {
                 if (Key_LoosenScrews.All(value => Data.HasAttributeKey(value)))
                 {
                     StateChangeRequest(StateEnabledPickup);
                 }
             });
-            s.OnComplete(() => _tweens.Remove(s));
-            _tweens.Add(s);
+            sequence.OnComplete(() => _tweens.Remove(sequence));
+            _tweens.Add(sequence);
         }
     }
 }

@@ -220,9 +220,9 @@ namespace ScreenGame
             yield return new WaitForSeconds(0.7f);
             SingletonMonoBehaviour<SoundManager>.I.Se.Play(StopSe, 0.4f);
             yield return new WaitForSeconds(0.1f);
-            var s = DOTween.Sequence();
-            s.Append(_elevetorFrame.DOAnchorPos(new Vector2(10, -10), 1.5f));
-            s.Append(_elevetorFrame.DOAnchorPos(new Vector2(0, 0), 1.5f));
+            var sequence = DOTween.Sequence();
+            sequence.Append(_elevetorFrame.DOAnchorPos(new Vector2(10, -10), 1.5f));
+            sequence.Append(_elevetorFrame.DOAnchorPos(new Vector2(0, 0), 1.5f));
             // Read once before moving. The bar only matters when leaving 2F.
             var isSetIronBar = IsSetIronBar();
             var isForceStop = false;

@@ -121,14 +121,14 @@ namespace ScreenGame
             var stringScopeData = new GameDataEditor.GDEItemData((ScopeStringItemId).ToString());
 
             MainEvent.GlobalPickupItem.Invoke(stringScopeData);
-            var screenScopeData = new GameDataEditor.GDEItemData((ScopeWithStringItemId).ToString());
+            var scopeWithStringData = new GameDataEditor.GDEItemData((ScopeWithStringItemId).ToString());
 
-            MainEvent.GlobalConsumeItem.Invoke(screenScopeData);
+            MainEvent.GlobalConsumeItem.Invoke(scopeWithStringData);
 
             if (!App.DataHelper.HasScreenFlag(10530, "Unlock"))
             {
-                var screenScopeData2 = new GameDataEditor.GDEItemData((ScopeWithoutStringItemId).ToString());
-                MainEvent.GlobalSilentPickupItem.Invoke(screenScopeData2);
+                var scopeWithoutStringData = new GameDataEditor.GDEItemData((ScopeWithoutStringItemId).ToString());
+                MainEvent.GlobalSilentPickupItem.Invoke(scopeWithoutStringData);
             }
 
             StateChangeRequest(0, true);

@@ -94,11 +94,10 @@ namespace ScreenGame
 
             ImageButton button = _switchButtons[switchId];
 
-            var flag = button.GetImageActive();
-            flag = !flag;
-            button.SetActiveImage(flag);
+            var isActive = !button.GetImageActive();
+            button.SetActiveImage(isActive);
 
-            if (flag)
+            if (isActive)
             {
                 Data.AddIntArrayAttribute(Key_PressSwitchIndexs, switchId);
             }

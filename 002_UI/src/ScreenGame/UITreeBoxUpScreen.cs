@@ -118,9 +118,9 @@ namespace ScreenGame
 
             for (int i = 0; i < _lock2Contents.Length; i++)
             {
-                var v = _lock2Contents[i].localPosition;
-                v.x = CalcLock2ContentPosition(_lock2RowInfos[i]);
-                _lock2Contents[i].localPosition = v;
+                var position = _lock2Contents[i].localPosition;
+                position.x = CalcLock2ContentPosition(_lock2RowInfos[i]);
+                _lock2Contents[i].localPosition = position;
             }
             
             _useBrushButton.onClick.AddListener(OnUseBrushButton);

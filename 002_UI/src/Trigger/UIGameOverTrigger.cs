@@ -14,8 +14,8 @@ namespace Trigger
 
         protected override void Trigger()
         {
-            var c = SingletonMonoBehaviour<UIContainerManager>.I.Create<UIGameOverContainer>(PathMap.Resource_UIGameOverContainer, UIDepth.Popup5);
-            c.OneBeforeScreenId = _oneBeforeScreenId;
+            var container = SingletonMonoBehaviour<UIContainerManager>.I.Create<UIGameOverContainer>(PathMap.Resource_UIGameOverContainer, UIDepth.Popup5);
+            container.OneBeforeScreenId = _oneBeforeScreenId;
         }
     }
 }

@@ -48,10 +48,10 @@ namespace UI.Main
             // Only content1 starts visible. Both second noise layers start at alpha 0 so the
             // glitch fades in from nothing.
             _content2.SetActive(false);
-            Color a = _content1NoizeBG2.color;
-            a.a = 0;
-            _content1NoizeBG2.color = a;
-            _content2NoizeBG2.color = a;
+            Color color = _content1NoizeBG2.color;
+            color.a = 0;
+            _content1NoizeBG2.color = color;
+            _content2NoizeBG2.color = color;
 
             var user = App.DataHelper.GetUser();
             float notificationDelay = 0f;

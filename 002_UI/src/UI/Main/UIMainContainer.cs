@@ -11,16 +11,16 @@ namespace UI.Main
         /// </summary>
         public void SetVisible(bool visible)
         {
-            CanvasGroup can = GetComponent<CanvasGroup>();
+            CanvasGroup canvasGroup = GetComponent<CanvasGroup>();
             if (visible)
             {
-                can.alpha = 1;
-                can.blocksRaycasts = true;
+                canvasGroup.alpha = 1;
+                canvasGroup.blocksRaycasts = true;
                 return;
             }
 
-            can.alpha = 0;
-            can.blocksRaycasts = false;
+            canvasGroup.alpha = 0;
+            canvasGroup.blocksRaycasts = false;
         }
     }
 }
