@@ -4,6 +4,7 @@ using Garrotra.EasyEvent;
 using Garrotra.Logics;
 using Garrotra.Logics.Sounds;
 using Main;
+using ScreenGame;
 using TMPro;
 using UI;
 using UnityEngine;
@@ -47,7 +48,7 @@ namespace Item
             // detail screen opens in place of this one.
             GlobalEvent.Invoke(MainEvent.GlobalConsumeItem, crumpledMemoItemData);
             
-            GDEItemData grayHelicopterIcon = new GDEItemData(12802.ToString());
+            GDEItemData grayHelicopterIcon = new GDEItemData(UIKnifeScreen.MemoItemId.ToString());
             GlobalEvent.Invoke(MainEvent.GlobalSilentPickupItem, grayHelicopterIcon);
             GDEItemData folded_paper = new GDEItemData(12901.ToString());
             GlobalEvent.Invoke(MainEvent.GlobalSilentPickupItem, folded_paper);

@@ -1,6 +1,7 @@
 using DG.Tweening;
 using GameDataEditor;
 using Main;
+using ScreenGame;
 using Garrotra.EasyEvent;
 using Garrotra.Logics;
 using Garrotra.Logics.Sounds;
@@ -203,7 +204,7 @@ namespace Item
 
         private void OnBrushPickupButton()
         {
-            var brush = new GDEItemData(13001.ToString());
+            var brush = new GDEItemData(UITreeBoxUpScreen.BrushItemId.ToString());
             // The pickup only works while the item is not yet picked; the box is consumed and the
             // brush's detail screen opens in its place.
             if (!brush.IsPicked)

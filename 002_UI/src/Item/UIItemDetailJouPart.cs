@@ -30,7 +30,7 @@ namespace Item
         /// </summary>
         private void OnToggleButton()
         {
-            if (Main.MainController.EquipItemId == 13302)
+            if (Main.MainController.EquipItemId == UIItemDetailPadLock.JouWithoutJouPartItemId)
             {
                 return;
             }

@@ -61,7 +61,7 @@ namespace Item
         /// </summary>
         private void OnItemPickButton()
         {
-            var pageItem = new GDEItemData("13601");
+            var pageItem = new GDEItemData(UIItemDetailBook.Page1ItemId.ToString());
             if (!pageItem.IsPicked)
             {
                 SingletonMonoBehaviour<SoundManager>.I.Se.Play("pages", 0.4f);

@@ -16,7 +16,7 @@ namespace Operation
         public void Initialize()
         {
             // Reads the stored floor of screen 10411; floor defaults to 0 when the key is absent.
-            var screen = new GDEScreenData(10411.ToString());
+            var screen = new GDEScreenData(UIElevatorScreen.ScreenId.ToString());
             var floor = screen.GetAttributeIntValue("Key_Floor", 0);
             // Visible only on the chosen floor, or on every other floor when _reverse is set.
             var isVisible = floor == (int) _floor;

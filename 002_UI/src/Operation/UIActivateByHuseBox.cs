@@ -1,4 +1,5 @@
 using GameDataEditor;
+using ScreenGame;
 using UnityEngine;
 
 namespace Operation
@@ -15,7 +16,7 @@ namespace Operation
         public void Initialize()
         {
             // Shown while screen 10420 holds the LeverDown flag, inverted by _reverse.
-            var visible = App.DataHelper.HasAttributeKey(10420, "LeverDown");
+            var visible = App.DataHelper.HasAttributeKey(UIHuseBoxScreen.ScreenId, "LeverDown");
             if(_reverse)
                 gameObject.SetActive(!visible);
             else

@@ -1,4 +1,5 @@
 using GameDataEditor;
+using ScreenGame;
 using System.Linq;
 using UnityEngine;
 
@@ -18,7 +19,7 @@ namespace Operation
         {
             // Shown only when _switchid is among the pressed switch indices stored on screen
             // 10230; _reverse is not applied here.
-            var pressSwitchIds = new GDEScreenData(10230.ToString())
+            var pressSwitchIds = new GDEScreenData(UIPowerPanelScreen.PowerPanelScreenId.ToString())
                 .GetIntArrayAttributeValue("Key_PressSwitchIndexs");
             if (pressSwitchIds.Contains(_switchid))
                 gameObject.SetActive(true);

@@ -18,8 +18,8 @@ namespace ScreenGame {
         /// gives state 1, otherwise the default state stays.
         /// </summary>
         protected override void OnStart() {
-            var ladderDoorScreen = new GameDataEditor.GDEScreenData(10334.ToString());
-            var ladderDoorUpScreen = new GameDataEditor.GDEScreenData(10335.ToString());
+            var ladderDoorScreen = new GameDataEditor.GDEScreenData(UILadderDoorScreen.ScreenId.ToString());
+            var ladderDoorUpScreen = new GameDataEditor.GDEScreenData(UILadderDoorUpScreen.ScreenId.ToString());
 
             if (ladderDoorScreen.HasFlag("Key_Unlock")){
                 this.StateChangeRequest(3, true);
@@ -70,7 +70,7 @@ namespace ScreenGame {
         }
 
         private void OnOpenButton() {
-            var screen = new GameDataEditor.GDEScreenData(10334.ToString());
+            var screen = new GameDataEditor.GDEScreenData(UILadderDoorScreen.ScreenId.ToString());
             // With the flag set on 10334, a later OnStart picks state 3 instead of the 2 set here.
             screen.SetFlag("Key_Unlock");
 

@@ -57,9 +57,9 @@ namespace ScreenGame
         private void OnMoveOrSetButton()
         {
 	        // Item 11401 is the hook. Without it, the button moves to the drain-up screen instead.
-	        if (Main.MainController.EquipItemId == 11401)
+	        if (Main.MainController.EquipItemId == UIDrainUpScreen.NeedItemId)
 	        {
-		        var useItem = new GDEItemData(11401.ToString());
+		        var useItem = new GDEItemData(UIDrainUpScreen.NeedItemId.ToString());
 		        GlobalEvent.Invoke(Main.MainEvent.GlobalConsumeItem, useItem);
 		        Data.SetFlag(Key_SetHook);
 		        StateChangeRequest(1, true);

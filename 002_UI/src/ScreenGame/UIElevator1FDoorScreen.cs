@@ -27,7 +27,7 @@ namespace ScreenGame
             // from 10412 or the crack screen gives 21, and anything else gives 20.
             if (UIElevatorScreen.Is1F())
             {
-	            if (prevScreen.Data.Id == 10411)
+	            if (prevScreen.Data.Id == UIElevatorScreen.ScreenId)
 	            {
 		            StateChangeRequest(2, true);
 	            }

@@ -36,7 +36,7 @@ namespace ScreenGame
 	        base.Enter(prevScreen);
 			// The box-up flag on screen 20120 overrides the panel state.
 			if (App.DataHelper.HasScreenFlag(
-				20120, "Key_BoxUped"))
+				UIPullUpScreen.ScreenId, "Key_BoxUped"))
 			{
 				StateChangeRequest(2, true);
 			}
@@ -51,7 +51,7 @@ namespace ScreenGame
 
 	        // Reaching the downed state elsewhere marks the chain as seen on this screen.
 	        if (App.DataHelper.HasScreenFlag(
-		        20120, "Key_IsDowned"))
+		        UIPullUpScreen.ScreenId, "Key_IsDowned"))
 	        {
 		        Data.SetFlag(Key_SawChain);
 	        }
@@ -85,7 +85,7 @@ namespace ScreenGame
 	        {
 		        // The chain lock can be attached only after screen 20120 reports the downed state
 		        // and while the lock item is equipped. Otherwise a hint appears.
-		        if (App.DataHelper.HasScreenFlag(20120, "Key_IsDowned") &&
+		        if (App.DataHelper.HasScreenFlag(UIPullUpScreen.ScreenId, "Key_IsDowned") &&
 		            Main.MainController.EquipItemId == ChainLockItemId)
 		        {
 			        SingletonMonoBehaviour<UIScreenManager>.I.HideNotification();

@@ -10,7 +10,7 @@ namespace ScreenGame
         /// </summary>
         public override void Enter(UIScreen prevScreen)
         {
-	        if (App.DataHelper.HasScreenFlag(20120, "Key_BoxUped"))
+	        if (App.DataHelper.HasScreenFlag(UIPullUpScreen.ScreenId, "Key_BoxUped"))
 	        {
 		        StateChangeRequest(2, true);
 		        return;

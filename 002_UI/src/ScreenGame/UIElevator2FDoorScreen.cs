@@ -26,7 +26,7 @@ namespace ScreenGame
 		        // gives state 2 on 2F and state 22 on other floors.
 		        switch (prevScreen.Data.Id)
 		        {
-			        case 10411 :
+			        case UIElevatorScreen.ScreenId :
 				        if (UIElevatorScreen.Is2F())
 				        {
 					        StateChangeRequest(2, true);
@@ -36,13 +36,13 @@ namespace ScreenGame
 					        StateChangeRequest(22, true);
 				        }
 				        break;
-			        case 20110 : 
+			        case UIElevator2FHoleScreen.ScreenId : 
 				        StateChangeRequest(1, true);
 				        break;
 			        case 20101 :
 				        StateChangeRequest(21, true);
 				        break;
-			        case 20120 : 
+			        case UIPullUpScreen.ScreenId : 
 				        StateChangeRequest(31, true);
 				        break;
 			        default :

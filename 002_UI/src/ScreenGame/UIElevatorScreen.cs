@@ -175,7 +175,7 @@ namespace ScreenGame
             }
             // Screen 10420 must hold the LeverDown attribute before the car runs; otherwise text5
             // is shown.
-            if (!App.DataHelper.HasAttributeKey(10420, "LeverDown"))
+            if (!App.DataHelper.HasAttributeKey(UIHuseBoxScreen.ScreenId, "LeverDown"))
             {
                 _evProcess = StartCoroutine(EvFailByDoorOpenProcess(TextStringHelper.Get("text5")));
                 return;

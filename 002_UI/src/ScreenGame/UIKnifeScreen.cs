@@ -125,7 +125,7 @@ namespace ScreenGame
 
             MainEvent.GlobalConsumeItem.Invoke(scopeWithStringData);
 
-            if (!App.DataHelper.HasScreenFlag(10530, "Unlock"))
+            if (!App.DataHelper.HasScreenFlag(UIBoxKeyScreen.BackScreenId, "Unlock"))
             {
                 var scopeWithoutStringData = new GameDataEditor.GDEItemData((ScopeWithoutStringItemId).ToString());
                 MainEvent.GlobalSilentPickupItem.Invoke(scopeWithoutStringData);

@@ -24,7 +24,7 @@ namespace ScreenGame
         /// </summary>
         protected override void OnStart()
         {
-            var screenData = new GameDataEditor.GDEScreenData((10335).ToString());
+            var screenData = new GameDataEditor.GDEScreenData(UILadderDoorUpScreen.ScreenId.ToString());
 
             if (Data.HasFlag(Key_Unlock))
             {

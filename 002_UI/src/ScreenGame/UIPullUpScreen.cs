@@ -75,7 +75,7 @@ namespace ScreenGame
             SoundManager.I.Se.Play("rebar_on_k", 0.4f);
             // The box rises only if the chain lock was set on screen 10415, read here at the start
             // of the pull.
-            var isBoxUp = App.DataHelper.HasScreenFlag(10415, "Key_SetChainLock");
+            var isBoxUp = App.DataHelper.HasScreenFlag(UIElevator1FInsideDuctScreen.ScreenId, "Key_SetChainLock");
 
             if (isDown)
             {

@@ -7,6 +7,7 @@ using UnityEngine.SceneManagement;
 using Garrotra.Logics.Sounds;
 using App;
 using Main;
+using ScreenGame;
 
 namespace Title {
     public class TitleController : SceneController {
@@ -25,11 +26,11 @@ namespace Title {
             if(title.StartMode == StartMode.Beginning) {
 
                 // A new game wipes progress, marks that save data exists and sets the first screen
-                // to 10100.
+                // to the title screen.
                 DataHelper.ResetAllUserData();
                 var user = DataHelper.GetUser();
                 user.HasSaveData = true;
-                user.LastScreenId = 10100;
+                user.LastScreenId = ScreenId.TitleScreen;
                 var opening = SingletonMonoBehaviour<UIContainerManager>.I.Create<UIOpeningContainer>(PathMap.Resource_UIOpeningContainer, UIDepth.Main, InsertType.Default);
 
                 yield return opening.Play();
