@@ -6,9 +6,8 @@ public static class ShareUtility {
     /// Shares the localised text with the Play Store listing link on every platform.
     /// </summary>
     public static void ShareTwitter() {
-        string url = "";
         string text = TextStringHelper.Get("text_twitter");
-        url = "https://play.google.com/store/apps/details?id=com.zaldara.rime";
+        string url = "https://play.google.com/store/apps/details?id=com.zaldara.rime";
         Share.ShareManager.Share(text, url);
     }
 }

@@ -115,11 +115,9 @@ namespace ScreenGame
 				{
 					// The unlock flag is written to the box screen's data, not to this screen,
 					// because that screen reads it when it opens.
-					var screenId = BackScreenId;
-					new GDEScreenData(screenId.ToString()).SetFlag(Key_Unlock);
+					new GDEScreenData(BackScreenId.ToString()).SetFlag(Key_Unlock);
 					
-					screenId = 10602;
-					var screw = new GDEItemData(screenId.ToString());
+					var screw = new GDEItemData(10602.ToString());
 					// The item is consumed only if one is held, so solving the puzzle without it
 					// raises no consume event.
 					if (screw.Count > 0)

@@ -73,11 +73,10 @@ namespace ScreenGame {
                 });
                 DropAnimImpl(_animationImages[2], 1.30f, 0.3f, () => {
                     _animationImages[1].DOFade(0f, 0.5f);
-                    var image = _backImage;
-                    if (null != image) {
+                    if (null != _backImage) {
                         // The back image starts fading 0.2s after frame 2 starts and is gone 0.3s
                         // later, at 1.8s.
-                        image.DOFade(0f, 0.3f).SetDelay(0.2f);
+                        _backImage.DOFade(0f, 0.3f).SetDelay(0.2f);
                     }
                 });
                 DropAnimImpl(_animationImages[3], 2.00f, 0.5f, () => {

@@ -42,7 +42,6 @@ namespace ScreenGame {
             if (!Data.HasAttributeKey(Key_PressSwitchIndexs)) {
                 InitializeData();
             }
-            _ = Data.GetIntArrayAttributeValue(Key_PressSwitchIndexs);
             for (var i = 0; i < _switchButtons.Length; i++) {
                 int index = i;
                 // The loop index is copied into a local so each click handler keeps its own switch

@@ -118,16 +118,16 @@ namespace ScreenGame
 
             // The loose string is picked up and the stringed scope consumed; the plain scope is
             // added silently only while screen 10530 lacks its "Unlock" flag.
-            var stringScopeData = new GameDataEditor.GDEItemData((ScopeStringItemId).ToString());
+            var stringScopeData = new GameDataEditor.GDEItemData(ScopeStringItemId.ToString());
 
             MainEvent.GlobalPickupItem.Invoke(stringScopeData);
-            var scopeWithStringData = new GameDataEditor.GDEItemData((ScopeWithStringItemId).ToString());
+            var scopeWithStringData = new GameDataEditor.GDEItemData(ScopeWithStringItemId.ToString());
 
             MainEvent.GlobalConsumeItem.Invoke(scopeWithStringData);
 
             if (!App.DataHelper.HasScreenFlag(UIBoxKeyScreen.BackScreenId, "Unlock"))
             {
-                var scopeWithoutStringData = new GameDataEditor.GDEItemData((ScopeWithoutStringItemId).ToString());
+                var scopeWithoutStringData = new GameDataEditor.GDEItemData(ScopeWithoutStringItemId.ToString());
                 MainEvent.GlobalSilentPickupItem.Invoke(scopeWithoutStringData);
             }
 

@@ -249,8 +249,7 @@ namespace ScreenGame
         {
             const int width = 505;
             // Integer division gives 84 per column, so column 0 is -80 and column 6 is -584.
-            var value = -80 - (width / ColumnCount * column);
-            return value;
+            return -80 - (width / ColumnCount * column);
         }
         
         private void OnUseBrushButton()

@@ -11,9 +11,9 @@ namespace UI
         where T1 : StateMachine<T1, T2>, new()
 		where T2 : UIStateContainer<T1, T2>
     {
-        private StateMachine<T1, T2> manager;
+        private T1 manager;
 
-        protected T1 Manager => (T1)manager;
+        protected T1 Manager => manager;
 
 		protected virtual T2 GetOwner() => (T2)this;
 

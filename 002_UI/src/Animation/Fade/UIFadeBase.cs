@@ -47,7 +47,7 @@ namespace Animation.Fade
             // The Graphic is looked up on the first Play; RequireComponent ensures there is one.
             if (_graphic == null)
             {
-                _graphic = _graphic = GetComponent<Graphic>();
+                _graphic = GetComponent<Graphic>();
             }
 
             //Fade中なら１回Fadeを殺す
