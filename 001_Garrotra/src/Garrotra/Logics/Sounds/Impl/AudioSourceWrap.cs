@@ -52,7 +52,7 @@ namespace Garrotra.Logics.Sounds.Impl
         public PlayState playState { get; private set; } = PlayState.Stop;
 
         AudioSource _audioSource;
-        Tween _waitComplateDelayedCall = null;
+        Tween _waitCompleteDelayedCall = null;
 
         public enum PlayState
         {
@@ -85,9 +85,9 @@ namespace Garrotra.Logics.Sounds.Impl
             if (!loop)
             {
                 //ループじゃないならclip.lengthを待って終了
-                _waitComplateDelayedCall = DOVirtual.DelayedCall(clip.length, () =>
+                _waitCompleteDelayedCall = DOVirtual.DelayedCall(clip.length, () =>
                   {
-                      _waitComplateDelayedCall = null;
+                      _waitCompleteDelayedCall = null;
                       Stop();
 
                   });
@@ -113,10 +113,10 @@ namespace Garrotra.Logics.Sounds.Impl
             
             playState = PlayState.Stoping;
 
-            if (_waitComplateDelayedCall != null)
+            if (_waitCompleteDelayedCall != null)
             {
-                _waitComplateDelayedCall.Kill();
-                _waitComplateDelayedCall = null;
+                _waitCompleteDelayedCall.Kill();
+                _waitCompleteDelayedCall = null;
             }
                             
             _audioSource.DOFade(0, duration).SetDelay(delay).OnComplete(() => {
@@ -127,10 +127,10 @@ namespace Garrotra.Logics.Sounds.Impl
         public void Stop()
         {
             if(playState == PlayState.Stop) { return; }
-            if (_waitComplateDelayedCall != null)
+            if (_waitCompleteDelayedCall != null)
             {
-                _waitComplateDelayedCall.Kill();
-                _waitComplateDelayedCall = null;
+                _waitCompleteDelayedCall.Kill();
+                _waitCompleteDelayedCall = null;
             }
                 
             _audioSource.Stop();
