@@ -50,9 +50,9 @@ namespace Item
             
             GDEItemData grayHelicopterIcon = new GDEItemData(UIKnifeScreen.MemoItemId.ToString());
             GlobalEvent.Invoke(MainEvent.GlobalSilentPickupItem, grayHelicopterIcon);
-            GDEItemData folded_paper = new GDEItemData(12901.ToString());
-            GlobalEvent.Invoke(MainEvent.GlobalSilentPickupItem, folded_paper);
-            GlobalEvent.Invoke(MainEvent.GlobalForceOpenItemDetailUI, folded_paper);
+            GDEItemData foldedPaper = new GDEItemData(12901.ToString());
+            GlobalEvent.Invoke(MainEvent.GlobalSilentPickupItem, foldedPaper);
+            GlobalEvent.Invoke(MainEvent.GlobalForceOpenItemDetailUI, foldedPaper);
             
             SingletonMonoBehaviour<SoundManager>.I.Se.Play("ItemPickup");
             Destroy(this.gameObject);

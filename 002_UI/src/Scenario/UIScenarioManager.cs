@@ -25,7 +25,7 @@ namespace Scenario
         public IEnumerator Play()
         {
             var message = new ScenarioMessage();
-            UIScenario _prevUIScenario = null;
+            UIScenario prevUIScenario = null;
             for (var i = 0; i < _scenarios.Length; i++)
             {
                 var scenario = _scenarios[i];
@@ -34,10 +34,10 @@ namespace Scenario
                 scenario.Play(message.Arg);
                 yield return scenario.WaitOpened();
                 
-                _prevUIScenario?.SetActive(false);
+                prevUIScenario?.SetActive(false);
                 
                 yield return scenario.WaitFinished();
-                _prevUIScenario = scenario;
+                prevUIScenario = scenario;
                 message = scenario.ResultMessage;
             }
         }
