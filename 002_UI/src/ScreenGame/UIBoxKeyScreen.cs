@@ -117,12 +117,12 @@ namespace ScreenGame
 					// because that screen reads it when it opens.
 					new GDEScreenData(BackScreenId.ToString()).SetFlag(Key_Unlock);
 					
-					var screw = new GDEItemData(10602.ToString());
+					var scope = new GDEItemData(UIKnifeScreen.ScopeWithoutStringItemId.ToString());
 					// The item is consumed only if one is held, so solving the puzzle without it
 					// raises no consume event.
-					if (screw.Count > 0)
+					if (scope.Count > 0)
 					{
-						GlobalEvent.Invoke(Main.MainEvent.GlobalConsumeItem, screw);
+						GlobalEvent.Invoke(Main.MainEvent.GlobalConsumeItem, scope);
 					}
 
 					SingletonMonoBehaviour<SoundManager>.I.Se.Play("lever", 0.4f);
